@@ -1,0 +1,34 @@
+// Stand-in for the Unity engine's Mathf.
+using System;
+
+namespace UnityEngine
+{
+	public static class Mathf
+	{
+		public const float PI = (float)Math.PI;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 180f / PI;
+
+		public static float Max(float a, float b) { return Math.Max(a, b); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static int Abs(int i) { return Math.Abs(i); }
+		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
+		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
+		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
+		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static float Sin(float f) { return (float)Math.Sin(f); }
+		public static float Cos(float f) { return (float)Math.Cos(f); }
+		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+	}
+}
