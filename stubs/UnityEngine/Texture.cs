@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine's Texture.
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		public int width, height;
+	}
+}
