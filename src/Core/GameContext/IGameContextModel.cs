@@ -1,0 +1,7 @@
+namespace Belsavel.Core.GameContext
+{
+	public interface IGameContextModel
+	{
+		void InitGameContextModel(GameContextController gcController);
+	}
+}
