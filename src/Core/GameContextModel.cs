@@ -25,6 +25,11 @@ namespace Belsavel.Core
 			}
 		}
 
+		public bool HasData()
+		{
+			return Data != null;
+		}
+
 		public virtual void InitGameContextModel(GameContextController gcController)
 		{
 			_gcController = gcController;

@@ -29,6 +29,11 @@ namespace Belsavel.Core
 			}
 		}
 
+		public static bool IsInstantiated()
+		{
+			return _instance != null || FindObjectOfType<T>() != null;
+		}
+
 		protected virtual void OnDestroy()
 		{
 			if (_instance == this)
