@@ -1,0 +1,7 @@
+namespace Belsavel.Energy
+{
+	public interface IEnergyManager
+	{
+		void AddToEnergy(int amount, bool allowNegative);
+	}
+}
