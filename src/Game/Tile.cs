@@ -1,6 +1,6 @@
 /*
- * One piece on the board: its colour, its primary property (special, morph, deadweight...) and the
- * view object the property builds its visuals under. A match beside the tile leaves the match's
+ * One piece on the board: its colour, its primary property (plain colour, special, morph,
+ * deadweight...) that holds its rules, and the view object the property builds its visuals under. A match beside the tile leaves the match's
  * colour in AdjacentMatchColor for a morph to take.
  */
 using UnityEngine;
@@ -38,29 +38,6 @@ namespace Belsavel.Game
             TileTypeSpreader
         }
 
-        /// <summary>
-        /// A plain coloured piece fulfils the recipe type equal to its colour.
-        /// </summary>
-        class RecipeIngredientColor : IRecipeIngredient
-        {
-            public Color color;
-
-            public Recipe.RecipeType VortexRecipeType
-            {
-                get { return (Recipe.RecipeType)color; }
-            }
-
-            public bool FulfillsRecipe(Recipe.RecipeType recipeType)
-            {
-                return color != Color.None && (int)recipeType == (int)color;
-            }
-
-            public string FlyingIngredientImage
-            {
-                get { return null; }
-            }
-        }
-
         public TileBehaviour tileBehaviour;
         public Color TileColor;
         public Color AdjacentMatchColor;
@@ -78,44 +55,16 @@ namespace Belsavel.Game
 
         public IRecipeIngredient RecipeIngredient
         {
-            get
-            {
-                if (PrimaryProperty != null)
-                {
-                    return PrimaryProperty.RecipeIngredient;
-                }
-                return new RecipeIngredientColor() { color = TileColor };
-            }
-        }
-
-        public bool CanFall()
-        {
-            return PrimaryProperty == null || PrimaryProperty.CanFall();
-        }
-
-        public bool CanBeSwapped()
-        {
-            return PrimaryProperty == null || PrimaryProperty.CanBeSwapped();
+            get { return PrimaryProperty.RecipeIngredient; }
         }
 
         /// <summary>
-        /// A property decides for its own tile; two plain tiles match when they share a colour.
+        /// Either tile's property may accept the other: a morph coloured red matches a plain red
+        /// tile, although the morph tile itself has no colour of its own.
         /// </summary>
         public bool CanMatchWith(Tile other)
         {
-            if (PrimaryProperty == null && other.PrimaryProperty == null)
-            {
-                return TileColor != Color.None && TileColor == other.TileColor;
-            }
-            if (PrimaryProperty != null && !PrimaryProperty.CanMatchWith(other))
-            {
-                return false;
-            }
-            if (other.PrimaryProperty != null && !other.PrimaryProperty.CanMatchWith(this))
-            {
-                return false;
-            }
-            return true;
+            return PrimaryProperty.CanMatchWith(other) || other.PrimaryProperty.CanMatchWith(this);
         }
 
         /// <summary>
@@ -123,14 +72,7 @@ namespace Belsavel.Game
         /// </summary>
         public void Destroy(bool shouldScore, bool isBlastRemoval)
         {
-            if (PrimaryProperty != null)
-            {
-                PrimaryProperty.DestroyGameObject(shouldScore, false, isBlastRemoval);
-            }
-            else if (shouldScore)
-            {
-                ScoreCalculator.TriggerScoreUpdatedForType(isBlastRemoval ? ScoreCalculator.ScoreType.BlastRemoval : ScoreCalculator.ScoreType.NormalRemoval);
-            }
+            PrimaryProperty.DestroyGameObject(shouldScore, false, isBlastRemoval);
             GameObject.Destroy(tileBehaviour.gameObject);
         }
     }

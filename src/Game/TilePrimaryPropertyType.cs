@@ -17,6 +17,7 @@ namespace Belsavel.Game
         Morph = 8,
         SuperBreakableMining = 9,
         SuperBreakableMiningRecipe = 10,
+        Normal = 11,
         Spreadable = 13
     }
 }

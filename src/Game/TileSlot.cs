@@ -48,15 +48,11 @@ namespace Belsavel.Game
         }
 
         /// <summary>
-        /// How much a spreadable wants to grow into this slot: a plain tile gives 1, a property
-        /// tile its own priority, where 0 means it cannot be grown into.
+        /// How much a spreadable wants to grow into this slot, as the tile's property tells; 0
+        /// means it cannot be grown into.
         /// </summary>
         public int AffectedBySpreadableWithPriority()
         {
-            if (TileObject.PrimaryProperty == null)
-            {
-                return 1;
-            }
             return TileObject.PrimaryProperty.AffectedBySpreadableWithPriority();
         }
     }

@@ -1,0 +1,29 @@
+/*
+ * Helpers on GameObject and Component: finding or adding a component, and moving every
+ * renderer below an object onto one sorting layer.
+ */
+using UnityEngine;
+
+namespace Belsavel.Core
+{
+    public static class GameObjectExtensions
+    {
+        public static T GetOrAddComponent<T>(this Component component) where T : Component
+        {
+            T found = component.GetComponent<T>();
+            if (found == null)
+            {
+                found = component.gameObject.AddComponent<T>();
+            }
+            return found;
+        }
+
+        public static void SetSortingLayerInChildren(this GameObject gameObject, string sortingLayerName)
+        {
+            foreach (Renderer renderer in gameObject.GetComponentsInChildren<Renderer>())
+            {
+                renderer.sortingLayerName = sortingLayerName;
+            }
+        }
+    }
+}

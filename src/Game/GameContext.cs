@@ -1,0 +1,15 @@
+/*
+ * Short access to the game context models the board pieces read.
+ */
+using Belsavel.Core.GameContext;
+
+namespace Belsavel.Game
+{
+    public static class GameContext
+    {
+        public static AppConstants constants
+        {
+            get { return GameContextModel<AppConstantsMessage, AppConstants>.Instance; }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+/*
+ * The end-of-level screen after a win: the score, whether the level or the high score is new,
+ * and the babies the player got.
+ */
+using System.Collections.Generic;
+using Belsavel.UI;
+
+namespace Belsavel.Game
+{
+    public class LevelCompletion
+    {
+        AppPuzzleGame _game;
+
+        public LevelCompletion(AppPuzzleGame game)
+        {
+            _game = game;
+        }
+
+        public void DoLevelCompletion(bool wonNewLevel, bool newHighScore, List<int> babiesAcquired)
+        {
+            ViewManagerRegistry.MainViewManager.Create<Popup>(wonNewLevel ? "LevelCompletionNewLevel" : "LevelCompletion", delegate(Popup popup)
+            {
+                popup.Show();
+            });
+        }
+    }
+}
