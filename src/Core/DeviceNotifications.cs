@@ -12,7 +12,7 @@ namespace Belsavel.Core
             {
                 if (_instance == null)
                 {
-                    _instance = new DeviceNotificationsAndroid();
+                    _instance = Application.platform == RuntimePlatform.Android ? (DeviceNotifications)new DeviceNotificationsAndroid() : new DeviceNotificationsDefault();
                 }
                 return _instance;
             }

@@ -13,7 +13,7 @@ namespace Belsavel.Core
             {
                 if(_instance == null)
                 {
-                    _instance = new DeviceUtilsAndroid();
+                    _instance = Application.platform == RuntimePlatform.Android ? (DeviceUtils)new DeviceUtilsAndroid() : new DeviceUtilsDefault();
                 }
                 return _instance;
             }
