@@ -29,13 +29,12 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { coroutines.Find(c => c.Runs(routine))?.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
-		public void Invoke(string methodName, float time) { StartCoroutine(Repeat(methodName, time, -1f, "invoke")); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Repeat(methodName, time, repeatRate, "invoke")); }
+		public void Invoke(string methodName, float time) { StartCoroutine(Repeat(methodName, time, -1f)).kind = "invoke"; }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Repeat(methodName, time, repeatRate)).kind = "invoke"; }
 		public void CancelInvoke() { foreach (Coroutine c in coroutines.ToArray()) if (c.kind == "invoke") c.Stop(); }
 
-		IEnumerator Repeat(string methodName, float time, float repeatRate, string kind)
+		IEnumerator Repeat(string methodName, float time, float repeatRate)
 		{
-			coroutines[coroutines.Count - 1].kind = kind;
 			yield return new WaitForSeconds(time);
 			do
 			{
