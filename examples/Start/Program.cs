@@ -1,0 +1,29 @@
+// Starts the game through AppInit, with the stand-in engine doing the engine's part: it loads a
+// boot scene holding the app's settings, the shared start and AppInit, then runs frames until
+// the shared start has handed on to AppInit.
+using System;
+using System.IO;
+using Belsavel.Core.Initialization;
+using Belsavel.Game;
+using UnityEngine;
+
+static class Program
+{
+	static void Main()
+	{
+		EngineLoop.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "../../../../../src/Resources");
+		EngineLoop.RegisterScene("Boot", () =>
+		{
+			var boot = new GameObject("Boot");
+			boot.AddComponent<AppConfig>();
+			boot.AddComponent<SharedInit>();
+			boot.AddComponent<AppInit>();
+		});
+		bool started = false;
+		SharedInit.OnSharedInitFinished += () => started = true;
+		Application.LoadLevel("Boot");
+		EngineLoop.RunUntil(() => started, 10);
+		EngineLoop.RunFrames(2);
+		Console.WriteLine(started ? "Belsavel started through AppInit; PIECE_MATCH_0 shows " + Belsavel.Core.AssetRegistry.Instance.GetAssetName("PIECE_MATCH_0") + "." : "Belsavel did not start.");
+	}
+}

@@ -1,0 +1,33 @@
+using System.IO;
+using Belsavel.BundlePacks;
+using Belsavel.Core;
+using Belsavel.Core.Initialization;
+using Belsavel.Game;
+using Belsavel.Social;
+using UnityEngine;
+using Xunit;
+
+namespace Belsavel.Tests
+{
+	public class StartTests
+	{
+		[Fact]
+		public void BootSceneStartsTheGameThroughAppInit()
+		{
+			EngineLoop.Reset();
+			EngineLoop.ResourcesPath = Path.Combine(System.AppContext.BaseDirectory, "../../../../src/Resources");
+			EngineLoop.RegisterScene("Boot", () =>
+			{
+				var boot = new GameObject("Boot");
+				boot.AddComponent<AppConfig>();
+				boot.AddComponent<SharedInit>();
+				boot.AddComponent<AppInit>();
+			});
+			Application.LoadLevel("Boot");
+			EngineLoop.RunFrames(2);
+			Assert.Equal("piece_match_0", AssetRegistry.Instance.GetAssetName("PIECE_MATCH_0"));
+			Assert.IsType<AppFBGiftingModelChangeEventFactory>(Singleton<FBGiftingModel>.Instance.changeEventFactory);
+			Assert.True(BundlePacksManager.Instance.Initialized);
+		}
+	}
+}
