@@ -4,6 +4,7 @@
  * constants give for that kind.
  */
 using System;
+using Belsavel.Core;
 using Belsavel.Core.GameContext;
 
 namespace Belsavel.Game
