@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using Belsavel.BundlePacks;
 using Belsavel.Core;
+using Belsavel.Core.GameContext;
 using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using Belsavel.Social;
@@ -22,12 +24,17 @@ namespace Belsavel.Tests
 				boot.AddComponent<AppConfig>();
 				boot.AddComponent<SharedInit>();
 				boot.AddComponent<AppInit>();
+				AppConstants constants = boot.AddComponent<AppConstants>();
+				constants.propertyName = "appConstants";
+				GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "appConstants", new AppConstantsMessage() } });
 			});
 			Application.LoadLevel("Boot");
 			EngineLoop.RunFrames(2);
 			Assert.Equal("piece_match_0", AssetRegistry.Instance.GetAssetName("PIECE_MATCH_0"));
 			Assert.IsType<AppFBGiftingModelChangeEventFactory>(Singleton<FBGiftingModel>.Instance.changeEventFactory);
 			Assert.True(BundlePacksManager.Instance.Initialized);
+			Assert.True(AppConstants.IsAvailable());
+			Assert.Same(AppConstants.Instance, GameContextModel<IUserInfoMessage, Belsavel.Energy.EnergyManager>.Instance.dataSource);
 		}
 	}
 }

@@ -2,7 +2,9 @@
 // boot scene holding the app's settings, the shared start and AppInit, then runs frames until
 // the shared start has handed on to AppInit.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using Belsavel.Core.GameContext;
 using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using UnityEngine;
@@ -18,6 +20,9 @@ static class Program
 			boot.AddComponent<AppConfig>();
 			boot.AddComponent<SharedInit>();
 			boot.AddComponent<AppInit>();
+			AppConstants constants = boot.AddComponent<AppConstants>();
+			constants.propertyName = "appConstants";
+			GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "appConstants", new AppConstantsMessage() } });
 		});
 		bool started = false;
 		SharedInit.OnSharedInitFinished += () => started = true;
