@@ -1,6 +1,6 @@
 /*
- * Helpers on GameObject and Component: finding or adding a component, and moving every
- * renderer below an object onto one sorting layer.
+ * Helpers on GameObject and Component: finding or adding a component, adding a child object, and
+ * moving every renderer below an object onto one sorting layer.
  */
 using UnityEngine;
 
@@ -16,6 +16,13 @@ namespace Belsavel.Core
                 found = component.gameObject.AddComponent<T>();
             }
             return found;
+        }
+
+        public static GameObject AddChild(this Transform transform, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.parent = transform;
+            return child;
         }
 
         public static void SetSortingLayerInChildren(this GameObject gameObject, string sortingLayerName)

@@ -1,14 +1,13 @@
 /*
- * A message whose content is one list, held in data.
+ * A message whose content is one list, held in values (null when the list is empty).
  */
 using System;
-using System.Collections.Generic;
 
 namespace Belsavel.Core.Protobuf
 {
 	[Serializable]
 	public class ProtobufList<T> : ProtobufMessage
 	{
-		public List<T> data = new List<T>();
+		public T[] values;
 	}
 }

@@ -1,10 +1,12 @@
 /*
  * Base of every protobuf message. Serialize writes the message with protobuf-net; Deserialize reads
  * one back. Classes marked [ProtoContractTemplate] (dictionary and list messages) carry no
- * [ProtoContract] of their own, so they are added to the model here, their data as field 1.
+ * [ProtoContract] of their own, so they are added to the model here, their one field (data or
+ * values) as field 1.
  */
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using ProtoBuf.Meta;
 
@@ -22,7 +24,7 @@ namespace Belsavel.Core.Protobuf
 			{
 				if (!type.IsAbstract && !type.ContainsGenericParameters && type.GetCustomAttribute<ProtoContractTemplate>() != null)
 				{
-					model.Add(type, false).Add(1, "data");
+					model.Add(type, false).Add(1, type.GetFields(BindingFlags.Public | BindingFlags.Instance).Single().Name);
 				}
 			}
 			return model;

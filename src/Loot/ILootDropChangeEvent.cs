@@ -1,0 +1,9 @@
+/*
+ * The change event that reports loot drops handed out.
+ */
+namespace Belsavel.Loot
+{
+    public interface ILootDropChangeEvent
+    {
+    }
+}
