@@ -14,7 +14,7 @@ namespace Belsavel.Market
 
     [Serializable]
     [ProtoContract]
-    public class CategorySlotMessage : ProtobufMessage
+    public class CategorySlotMessage : ProtobufMessage, ICategorySlotMessage
     {
         [ProtoMember(1)]
         public int[] category;
