@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Belsavel.Core;
 using Belsavel.Test;
@@ -42,6 +43,29 @@ namespace Belsavel.Tests
 			missing.StartRequest();
 			Assert.NotNull(missing.Error);
 			Assert.Null(missing.GetAsset<byte[]>());
+		}
+
+		static AssetMetaInfoMessage Info(string location, byte md5)
+		{
+			return new AssetMetaInfoMessage("piece", "pieces/piece", "pieces", location, null, new byte[] { md5 });
+		}
+
+		[Fact]
+		public void LocationMergeKeepsTheClientCopyOnlyWhenItsMd5Matches()
+		{
+			var bundles = new AssetBundleManifest();
+			bundles.dependencies["pieces"] = new[] { "shared" };
+			var server = new Dictionary<string, AssetMetaInfoMessage> { { "same", Info("server", 1) }, { "changed", Info("server", 2) }, { "new", Info("server", 3) } };
+			var client = new Dictionary<string, AssetMetaInfoMessage> { { "same", Info("client", 1) }, { "changed", Info("client", 9) } };
+			AssetManifest manifest = AssetManifestFactory.MakeAssetManifest(bundles);
+			manifest.UpdateLocationManifest(server, client);
+			Assert.Equal("client", manifest.AssetMetaInfoForAssetKey("same").bundleLocation);
+			Assert.Equal("server", manifest.AssetMetaInfoForAssetKey("changed").bundleLocation);
+			Assert.Equal("server", manifest.AssetMetaInfoForAssetKey("new").bundleLocation);
+			Assert.Equal(new[] { "shared" }, manifest.AssetBundleDependencies("pieces"));
+			var editor = new AssetManifestEditor(bundles);
+			editor.UpdateLocationManifest(server, client);
+			Assert.Equal("client", editor.AssetMetaInfoForAssetKey("changed").bundleLocation);
 		}
 	}
 }

@@ -4,5 +4,7 @@ namespace UnityEngine
 	public struct Hash128
 	{
 		public uint u0, u1, u2, u3;
+
+		public Hash128(uint u0, uint u1, uint u2, uint u3) { this.u0 = u0; this.u1 = u1; this.u2 = u2; this.u3 = u3; }
 	}
 }
