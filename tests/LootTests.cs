@@ -30,7 +30,6 @@ namespace Belsavel.Tests
             manager.lootDropHandlerFactoryType = typeof(NoRewards);
             holder.SetActive(true);
             manager.InitGameContextModel(GameContextController.Instance);
-            GameContextController.OnGameContextUpdated += LootDropList.Instance.HandleGameContextUpdated;
             GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> {
                 { "userInfo", new UserInfoHolder { UserInfo = new UserInfoMessage { id = 7, level = 3 } } },
                 { "LootDrop", new LootDropListMessage { values = drops } },
@@ -39,7 +38,6 @@ namespace Belsavel.Tests
                     new LootPoolMessage { dropKey = "common", lootDropIds = new[] { 1, 2 } },
                     new LootPoolMessage { dropKey = "rare", lootDropIds = new[] { 3 } } } } },
             });
-            GameContextController.OnGameContextUpdated -= LootDropList.Instance.HandleGameContextUpdated;
             return manager;
         }
 

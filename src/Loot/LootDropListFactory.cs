@@ -7,13 +7,15 @@ namespace Belsavel.Loot
 {
     public static class LootDropListFactory
     {
+        static readonly NullLootDropList _nullLootDropList = new NullLootDropList();
+
         public static ILootDropList GetLootDropList()
         {
             if (Singleton<LootDropList>.IsInstantiated())
             {
                 return Singleton<LootDropList>.Instance;
             }
-            return new NullLootDropList();
+            return _nullLootDropList;
         }
     }
 }
