@@ -1,9 +1,7 @@
-using System.Collections.Generic;
 using System.IO;
 using Belsavel.BundlePacks;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using Belsavel.Social;
 using UnityEngine;
@@ -18,16 +16,7 @@ namespace Belsavel.Tests
 		{
 			EngineLoop.Reset();
 			EngineLoop.ResourcesPath = Path.Combine(System.AppContext.BaseDirectory, "../../../../src/Resources");
-			EngineLoop.RegisterScene("Boot", () =>
-			{
-				var boot = new GameObject("Boot");
-				boot.AddComponent<AppConfig>();
-				boot.AddComponent<SharedInit>();
-				boot.AddComponent<AppInit>();
-				AppConstants constants = boot.AddComponent<AppConstants>();
-				constants.propertyName = "appConstants";
-				GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "appConstants", new AppConstantsMessage() } });
-			});
+			Program.RegisterBootScene();
 			Application.LoadLevel("Boot");
 			EngineLoop.RunFrames(2);
 			Assert.Equal("piece_match_0", AssetRegistry.Instance.GetAssetName("PIECE_MATCH_0"));

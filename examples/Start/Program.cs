@@ -9,11 +9,13 @@ using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
-	static void Main()
+	/// <summary>
+	/// The boot scene as the engine builds it; tests/StartTests.cs starts the game through it too.
+	/// </summary>
+	public static void RegisterBootScene()
 	{
-		EngineLoop.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "../../../../../src/Resources");
 		EngineLoop.RegisterScene("Boot", () =>
 		{
 			var boot = new GameObject("Boot");
@@ -24,6 +26,12 @@ static class Program
 			constants.propertyName = "appConstants";
 			GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "appConstants", new AppConstantsMessage() } });
 		});
+	}
+
+	static void Main()
+	{
+		EngineLoop.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "../../../../../src/Resources");
+		RegisterBootScene();
 		bool started = false;
 		SharedInit.OnSharedInitFinished += () => started = true;
 		Application.LoadLevel("Boot");
