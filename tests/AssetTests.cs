@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Belsavel.Core;
+using Belsavel.Core.GameContext;
 using Belsavel.Test;
 using UnityEngine;
 using Xunit;
@@ -66,6 +67,43 @@ namespace Belsavel.Tests
 			var editor = new AssetManifestEditor(bundles);
 			editor.UpdateLocationManifest(server, client);
 			Assert.Equal("client", editor.AssetMetaInfoForAssetKey("changed").bundleLocation);
+		}
+
+		static string StartAssets()
+		{
+			EngineLoop.Reset();
+			EngineLoop.ResourcesPath = Path.Combine(System.AppContext.BaseDirectory, "../../../../src/Resources");
+			string content = Path.Combine(Path.GetTempPath(), "belsavel-test-content");
+			if (Directory.Exists(content)) Directory.Delete(content, true);
+			return content;
+		}
+
+		[Fact]
+		public void AssetManagerLoadsFromResourcesThenFromADownloadedBundle()
+		{
+			string[] names = Program.LoadAssetsBothWays(StartAssets());
+			Assert.Equal(new[] { "AssetRegistry", "piece_match_0" }, names);
+			Assert.True(AssetManager.Instance.IsAssetDownloaded("piece"));
+		}
+
+		[Fact]
+		public void AssetLoadsRefuseUnknownKeysAndCancelWhenADependencyFails()
+		{
+			string content = StartAssets();
+			Program.WriteAssetContent(content);
+			Assert.Equal("Trying to load an asset before the asset manager is initialized", AssetManager.Instance.LoadAsset("registry").Error);
+			AssetManager.Instance.InitializeBeforeLogin();
+			Assert.StartsWith("The asset was not found in the location manifest.", AssetManager.Instance.LoadAsset("piece").Error);
+			GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "SystemDataVersion", "1" } });
+			EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return AssetManager.Instance.HasLoadedServerManifest; });
+			Assert.StartsWith("Asset is not on client", AssetManager.Instance.LoadAsset("piece", false).Error);
+			File.Delete(Path.Combine(content, "bundles", "shared"));
+			AssetLoadRequest first = AssetManager.Instance.LoadAsset("piece");
+			AssetLoadRequest second = AssetManager.Instance.LoadAsset("piece");
+			EngineLoop.RunUntil(() => first.IsFinished && second.IsFinished, 100);
+			Assert.Equal("Error: Canceled before delayed load request started", first.Error);
+			Assert.Equal(first.Error, second.Error);
+			Assert.Null(first.Asset<Object>());
 		}
 	}
 }
