@@ -105,5 +105,24 @@ namespace Belsavel.Tests
 			Assert.Equal(first.Error, second.Error);
 			Assert.Null(first.Asset<Object>());
 		}
+
+		[Fact]
+		public void PrefabLoaderPlacesTheLoadedPrefabThenReusesThePooledInstance()
+		{
+			Program.LoadAssetsBothWays(StartAssets());
+			var first = new GameObject("first");
+			GameObject loaded = null;
+			PrefabLoader.InstantiateOnObject(first, "piece", instance => loaded = instance);
+			EngineLoop.RunUntil(() => loaded != null, 10);
+			Assert.Same(first.transform, loaded.transform.parent);
+			ObjectPool.Instance.AddObject(loaded, "piece", 1);
+			Assert.False(loaded.activeSelf);
+			var second = new GameObject("second");
+			GameObject reused = null;
+			PrefabLoader.InstantiateOnObject(second, "piece", instance => reused = instance);
+			Assert.Same(loaded, reused);
+			Assert.True(reused.activeInHierarchy);
+			Assert.Same(second.transform, reused.transform.parent);
+		}
 	}
 }

@@ -44,7 +44,7 @@ public static class Program
 	{
 		byte[] dependencies = Bundle("AssetBundleManifest", Encoding.UTF8.GetBytes("pieces 000000000000000000000000000000a1 shared\nshared 000000000000000000000000000000a2"));
 		var registry = new AssetMetaInfoMessage("registry", "AssetRegistry", "Resources", "", null, new byte[] { 1 });
-		var piece = new AssetMetaInfoMessage("piece", "piece_match_0", "pieces", "bundles/pieces", null, new byte[] { 2 });
+		var piece = new AssetMetaInfoMessage("piece", "piece_match_0.prefab", "pieces", "bundles/pieces", null, new byte[] { 2 });
 		var shared = new AssetMetaInfoMessage("shared", "shared", "shared", "bundles/shared", null, new byte[] { 3 });
 		byte[] clientTable = Table(registry);
 		EngineLoop.RegisterResource("androidBootstrapDependencyManifest", () => new TextAsset(dependencies));
@@ -53,7 +53,7 @@ public static class Program
 		Directory.CreateDirectory(Path.Combine(contentFolder, "bundles"));
 		File.WriteAllBytes(Path.Combine(contentFolder, "Android"), dependencies);
 		File.WriteAllBytes(Path.Combine(contentFolder, "assetBundleManifest_pb"), Bundle("assetBundleManifest_pb.bytes", Table(registry, piece, shared)));
-		File.WriteAllBytes(Path.Combine(contentFolder, "bundles", "pieces"), Bundle("piece_match_0", new byte[0]));
+		File.WriteAllBytes(Path.Combine(contentFolder, "bundles", "pieces"), Bundle("piece_match_0.prefab", new byte[0]));
 		File.WriteAllBytes(Path.Combine(contentFolder, "bundles", "shared"), Bundle("shared", new byte[0]));
 		DownloadManager.Instance.contentUrl = "file://" + contentFolder;
 	}

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's AssetBundle. A bundle file here is a zip archive of its assets
 // by name: a TextAsset is an entry's bytes, the AssetBundleManifest entry holds one line per
 // bundle ("name hash dependency,dependency"), and any other asset type is a blank placeholder
-// object named after its entry (missing art).
+// object named after its entry (missing art). Loaded as Object, an entry's type follows its
+// extension (.prefab, .mat; anything else is text).
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -24,16 +25,27 @@ namespace UnityEngine
 				if (entry == null) return null;
 				var data = new MemoryStream();
 				using (Stream stream = entry.Open()) stream.CopyTo(data);
-				if (typeof(T) == typeof(TextAsset)) return new TextAsset(data.ToArray()) as T;
-				if (typeof(T) == typeof(AssetBundleManifest)) return ReadManifest(new StreamReader(new MemoryStream(data.ToArray())).ReadToEnd()) as T;
+				Type type = typeof(T) != typeof(Object) ? typeof(T) : TypeForExtension(Path.GetExtension(name));
+				if (type == typeof(TextAsset)) return new TextAsset(data.ToArray()) as T;
+				if (type == typeof(AssetBundleManifest)) return ReadManifest(new StreamReader(new MemoryStream(data.ToArray())).ReadToEnd()) as T;
 				EngineLoop.BuildingAsset = true;
 				try
 				{
-					Object placeholder = typeof(T) == typeof(GameObject) ? new GameObject() : (Object)Activator.CreateInstance(typeof(T));
+					Object placeholder = type == typeof(GameObject) ? new GameObject() : (Object)Activator.CreateInstance(type);
 					placeholder.name = Path.GetFileNameWithoutExtension(name);
 					return (T)placeholder;
 				}
 				finally { EngineLoop.BuildingAsset = false; }
+			}
+		}
+
+		static Type TypeForExtension(string extension)
+		{
+			switch (extension)
+			{
+				case ".prefab": return typeof(GameObject);
+				case ".mat": return typeof(Material);
+				default: return typeof(TextAsset);
 			}
 		}
 
