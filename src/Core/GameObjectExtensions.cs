@@ -1,6 +1,7 @@
 /*
- * Helpers on GameObject and Component: finding or adding a component, adding a child object, and
- * moving every renderer below an object onto one sorting layer.
+ * Helpers on GameObject and Component: finding or adding a component, adding a child object,
+ * moving every renderer below an object onto one sorting layer, and destroying every object in the
+ * scene, those kept across scene loads included.
  */
 using UnityEngine;
 
@@ -16,6 +17,22 @@ namespace Belsavel.Core
                 found = component.gameObject.AddComponent<T>();
             }
             return found;
+        }
+
+        public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
+        {
+            return gameObject.transform.GetOrAddComponent<T>();
+        }
+
+        public static void DestroyAllObjectsInScene()
+        {
+            foreach (GameObject gameObject in Object.FindObjectsOfType<GameObject>())
+            {
+                if (gameObject.transform.parent == null)
+                {
+                    Object.Destroy(gameObject);
+                }
+            }
         }
 
         public static GameObject AddChild(this Transform transform, string name)

@@ -45,6 +45,18 @@ namespace UnityEngine
 			return null;
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			var found = new List<T>();
+			foreach (GameObject go in EngineLoop.LiveObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				if (go is T) found.Add(go as T);
+				else found.AddRange(go.GetComponents<T>());
+			}
+			return found.ToArray();
+		}
+
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object

@@ -1,8 +1,10 @@
-// Stand-in for the Unity engine's WWW: reads a local file (a path or a file:// URL) at once, like
-// the stand-in's other operations; error holds the failure. Nothing is fetched over a network,
-// and the cache is the file itself.
+// Stand-in for the Unity engine's WWW: reads a local file (a path or a file:// URL) or sends an
+// HTTP request (a POST when given data) at once, like the stand-in's other operations; error holds
+// the failure. The cache is the file itself.
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Http;
 
 namespace UnityEngine
 {
@@ -11,12 +13,28 @@ namespace UnityEngine
 		readonly byte[] _bytes;
 		readonly string _error;
 
-		public WWW(string url)
+		static readonly HttpClient _client = new HttpClient();
+
+		public WWW(string url) : this(url, null) { }
+
+		public WWW(string url, byte[] postData)
 		{
-			string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
-			try { _bytes = File.ReadAllBytes(path); }
+			try
+			{
+				if (url.StartsWith("http://") || url.StartsWith("https://"))
+				{
+					var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+					if (postData != null) request.Content = new ByteArrayContent(postData);
+					HttpResponseMessage response = _client.Send(request);
+					if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;
+					else _bytes = response.Content.ReadAsByteArrayAsync().Result;
+				}
+				else _bytes = File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
+			}
 			catch (Exception e) { _error = e.Message; }
 		}
+
+		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 		public static WWW LoadFromCacheOrDownload(string url, Hash128 hash) { return new WWW(url); }
