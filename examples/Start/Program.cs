@@ -14,7 +14,7 @@ using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using UnityEngine;
 
-public static class Program
+public static partial class Program
 {
 	/// <summary>
 	/// The boot scene as the engine builds it; tests/StartTests.cs starts the game through it too.
@@ -24,7 +24,7 @@ public static class Program
 		EngineLoop.RegisterScene("Boot", () =>
 		{
 			var boot = new GameObject("Boot");
-			boot.AddComponent<AppConfig>();
+			boot.AddComponent<AppConfig>().ServerUrl = ServerAddress;
 			boot.AddComponent<SharedInit>();
 			boot.AddComponent<AppInit>();
 			AppConstants constants = boot.AddComponent<AppConstants>();
@@ -93,6 +93,8 @@ public static class Program
 	static void Main()
 	{
 		EngineLoop.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "../../../../../src/Resources");
+		using var server = new StandIns.GameServer();
+		ServerAddress = server.Address;
 		RegisterBootScene();
 		bool started = false;
 		SharedInit.OnSharedInitFinished += () => started = true;
@@ -102,5 +104,6 @@ public static class Program
 		Console.WriteLine(started ? "Belsavel started through AppInit; PIECE_MATCH_0 shows " + Belsavel.Core.AssetRegistry.Instance.GetAssetName("PIECE_MATCH_0") + "." : "Belsavel did not start.");
 		string[] assets = LoadAssetsBothWays(Path.Combine(Path.GetTempPath(), "belsavel-content"));
 		Console.WriteLine("Assets loaded from Resources and from a downloaded bundle: " + string.Join(", ", assets) + ".");
+		RunServerJobs(server);
 	}
 }

@@ -1,12 +1,13 @@
 /*
- * The game server's answer to one request: an error, or the game context values it updates (such
- * as SystemDataVersion) and model messages by name (such as DisplayNotices with a maintenance
- * error). A request that got no answer is a connection error.
+ * The game server's answer to one request: an error, or the game context values it updates: text
+ * values (such as SystemDataVersion) and model messages by name (the player's UserInfo, and
+ * DisplayNotices with a maintenance error). A request that got no answer is a connection error.
  */
 using System.Collections.Generic;
 using ProtoBuf;
 using Belsavel.Core.Protobuf;
 using Belsavel.DisplayNotice;
+using Belsavel.Game;
 
 namespace Belsavel.Core.API
 {
@@ -22,6 +23,9 @@ namespace Belsavel.Core.API
 		[ProtoMember(3)]
 		public DisplayNoticesMessage displayNotices;
 
+		[ProtoMember(4)]
+		public AppUserInfoMessage userInfo;
+
 		bool _isConnectionError;
 
 		public ErrorMessage ErrorMessage { get { return errorMessage; } }
@@ -33,6 +37,10 @@ namespace Belsavel.Core.API
 			get
 			{
 				var models = new Dictionary<string, ProtobufMessage>();
+				if (userInfo != null)
+				{
+					models["UserInfo"] = userInfo;
+				}
 				if (displayNotices != null)
 				{
 					models["DisplayNotices"] = displayNotices;

@@ -1,7 +1,7 @@
 /*
  * Sends requests to the game server at AppConfig's ServerUrl, one POST of the serialized message
- * to ServerUrl/<request name>. A success hands the answer's game context values to the
- * GameContextController and then tells the observer; an error answer or a failed connection
+ * to ServerUrl/<request name>. A success hands the answer's game context values and model
+ * messages to the GameContextController and then tells the observer; an error answer or a failed connection
  * tells the observer and then every OnAPIRequestError subscriber.
  */
 using System.Collections;
@@ -46,9 +46,14 @@ namespace Belsavel.Core.API
 				OnAPIRequestError(request, response);
 				yield break;
 			}
-			if (response.gameContext.Count > 0)
+			Dictionary<string, object> updatedKeys = response.gameContext.ToDictionary(value => value.Key, value => (object)value.Value);
+			foreach (KeyValuePair<string, ProtobufMessage> model in response.deserializedModelMessages)
 			{
-				GameContextController.Instance.UpdateGameContext(response.gameContext.ToDictionary(value => value.Key, value => (object)value.Value));
+				updatedKeys[model.Key] = model.Value;
+			}
+			if (updatedKeys.Count > 0)
+			{
+				GameContextController.Instance.UpdateGameContext(updatedKeys);
 			}
 			observer.OnAPIRequestSuccess(request, response);
 		}
