@@ -18,8 +18,10 @@ namespace Belsavel.Crafting
 
 	[ProtoContract]
 	[Serializable]
-	public class CraftMessage : ProtobufMessage, IComparable
+	public class CraftMessage : ProtobufMessage, IComparable, ICraftMessage
 	{
+		public CraftMessage BaseCraft { get { return this; } }
+
 		/// <summary>
 		/// ProtoMember numbers are the wire tags, so changing one breaks reading data written with
 		/// the old number.
