@@ -130,8 +130,8 @@ namespace Belsavel.Crafting
 
 		protected virtual void StoreProductIfNecessary()
 		{
-			var harvestCraftModel = GameContextModel<CraftDictionaryMessage, CraftList>.Instance[CraftId];
-			var productItemId = harvestCraftModel.BaseCraft.product.itemId;
+			// HarvestCraft has already cleared craftId and parked the product id here.
+			var productItemId = _cellMessage.BaseCell.secondaryItemId;
 
 			var itemMessage = GameContextModel<ItemDictionaryMessage, CellBoardItemList>.Instance.LoadById(productItemId);
 			// Returns with the product left in secondaryItemId when the item is unknown or is an

@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using Belsavel.CellBoard;
+using Belsavel.Core;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.Crafting;
+using Belsavel.Game;
+using Belsavel.Items;
+using UnityEngine;
+using Xunit;
+
+namespace Belsavel.Tests
+{
+	public class CraftingTests
+	{
+		/// <summary>
+		/// A board with cell 5, craft 1 (two of item 10 and 30 cash for item 40, which stays on the
+		/// board, after 60 seconds) and craft 2 (costing 500 cash), three of item 10 stored.
+		/// </summary>
+		static CellMessage StartBoard(int cash, int favor)
+		{
+			EngineLoop.Reset();
+			var models = new GameObject("Models");
+			models.AddComponent<UserInfo>().propertyName = "UserInfo";
+			models.AddComponent<SharedBoard>().propertyName = "Board";
+			models.AddComponent<CraftList>().propertyName = "Crafts";
+			models.AddComponent<BoardStorageManager>().propertyName = "Storage";
+			models.AddComponent<CellBoardItemList>().propertyName = "Items";
+			var cell = new CellMessage { cellId = 5, itemId = 30 };
+			var crafts = new CraftDictionaryMessage();
+			crafts.data[1] = new CraftMessage { craftId = 1, product = new CraftProductMessage { itemId = 40, quantity = 1 }, parts = { new CraftPartMessage { itemId = 10, quantity = 2 } }, maturity = 60, fertilizeCost = 5, cost = 30 };
+			crafts.data[2] = new CraftMessage { craftId = 2, product = new CraftProductMessage { itemId = 40 }, cost = 500 };
+			var storage = new BoardStorageMessage();
+			storage.data[10] = 3;
+			var items = new ItemDictionaryMessage();
+			items.data[40] = new ItemMessage { itemId = 40, cellBoardItem = new CellBoardItemMessage { onBoard = true } };
+			GameContextController.Instance.UpdateGameContext(new Dictionary<string, object>
+			{
+				{ "UserInfo", new AppUserInfoMessage { userInfo = new UserInfoMessage { level = 1, cash = cash, favorAmount = favor } } },
+				{ "Board", new BoardMessage { boardId = 1, cells = { cell } } },
+				{ "Crafts", crafts }, { "Storage", storage }, { "Items", items },
+			});
+			return cell;
+		}
+
+		static Animator CraftCell(out CraftCellBehaviour craftCell)
+		{
+			var go = new GameObject("Cell 5");
+			go.SetActive(false);
+			Animator animator = go.AddComponent<Animator>();
+			animator.AddState("Idle", ScriptableObject.CreateInstance<CraftIdleState>());
+			animator.AddState("Crafting", ScriptableObject.CreateInstance<CraftCraftingState>());
+			animator.AddState("ReadyToHarvest", ScriptableObject.CreateInstance<CraftReadyToHarvestState>());
+			animator.AddState("ReadyToCollect", ScriptableObject.CreateInstance<CraftReadyToCollectState>());
+			animator.AddTransition("Idle", "Crafting", "CraftStarted");
+			animator.AddTransition("Crafting", "ReadyToHarvest", "CraftMaturityReached");
+			animator.AddTransition("ReadyToHarvest", "ReadyToCollect", "Harvested");
+			animator.AddTransition("ReadyToCollect", "Idle", "Collected");
+			go.AddComponent<Cell>();
+			craftCell = go.AddComponent<CraftCellBehaviour>();
+			craftCell.cellId = 5;
+			go.SetActive(true);
+			EngineLoop.RunFrame();
+			return animator;
+		}
+
+		[Fact]
+		public void CraftOnACellRunsFromStartToHarvestAndCollect()
+		{
+			CellMessage cell = StartBoard(100, 10);
+			Animator animator = CraftCell(out CraftCellBehaviour craftCell);
+			Assert.True(new CraftModel(5).StartCraft(1));
+			Assert.Equal(70, UserInfo.Instance.Cash);
+			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(10));
+			Assert.IsType<StartCraftChangeEventMessage>(ChangeEventController.Instance.PendingChangeEvents[0]);
+			EngineLoop.RunFrames(3);
+			Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Crafting"));
+			cell.startTime -= 60;
+			EngineLoop.RunFrames(3);
+			Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("ReadyToHarvest"));
+			craftCell.Select();
+			EngineLoop.RunFrames(2);
+			Assert.Equal(0, cell.craftId);
+			Assert.Equal(40, cell.secondaryItemId);
+			Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("ReadyToCollect"));
+			craftCell.Select();
+			EngineLoop.RunFrames(2);
+			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(40));
+			Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+		}
+
+		[Fact]
+		public void CraftStartIsRefusedWithoutCashPartsOrAFreeCellAndHarvestWithoutACraft()
+		{
+			CellMessage cell = StartBoard(100, 10);
+			var model = new CraftModel(5);
+			Assert.False(model.StartCraft(2));
+			Assert.False(model.StartCraft(3));
+			var harvest = new HarvestCraftModel(5);
+			Assert.False(harvest.HarvestCraft());
+			Assert.Equal(-1, harvest.ErrorCode());
+			Assert.True(model.StartCraft(1));
+			Assert.False(model.StartCraft(1));
+			cell.craftId = 0;
+			Assert.False(model.StartCraft(1));
+			Assert.Equal(70, UserInfo.Instance.Cash);
+			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(10));
+		}
+	}
+}
