@@ -203,7 +203,7 @@ namespace Belsavel.OrderBoard
       // registered, any non-null order passes.
       for ( int i = 0; i < CanCompleteOrderChecks.Count; i++ )
       {
-        bool result = CanCompleteOrderChecks [ i ] ( null, time );
+        bool result = CanCompleteOrderChecks [ i ] ( order as Order, time );
         if ( !result )
         {
           return false;
@@ -309,7 +309,7 @@ namespace Belsavel.OrderBoard
       }
       
       // Hooks run after the items are removed and before the callback.
-      DeliverOrderHooks ( null, time );
+      DeliverOrderHooks ( order as Order, time );
 
       if (callback != null)
       {
