@@ -1,7 +1,7 @@
 /*
  * Helpers on GameObject and Component: finding or adding a component, adding a child object,
- * moving every renderer below an object onto one sorting layer, and destroying every object in the
- * scene, those kept across scene loads included.
+ * getting a required component, moving every renderer below an object onto one sorting layer, and
+ * destroying every object in the scene, those kept across scene loads included.
  */
 using UnityEngine;
 
@@ -22,6 +22,17 @@ namespace Belsavel.Core
         public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
         {
             return gameObject.transform.GetOrAddComponent<T>();
+        }
+
+        /// <summary>The component the object must carry; a missing one is logged as an error.</summary>
+        public static T GetRequiredComponent<T>(this GameObject gameObject) where T : Component
+        {
+            T found = gameObject.GetComponent<T>();
+            if (found == null)
+            {
+                Debug.LogError(gameObject.name + " is missing its required " + typeof(T).Name);
+            }
+            return found;
         }
 
         public static void DestroyAllObjectsInScene()

@@ -1,6 +1,9 @@
 /*
- * Moves the application between its scenes; TransitionToGame loads the puzzle scene for a level.
+ * Moves the application between its scenes; TransitionToGame loads the puzzle scene for a level,
+ * EnterMap the world map scene, telling OnApplicationDidEnterMap subscribers. RotationAvailable says
+ * whether the device lets the game turn with it.
  */
+using System;
 using UnityEngine;
 using Belsavel.Core;
 
@@ -9,6 +12,8 @@ namespace Belsavel.Game
     public class ApplicationController : Singleton<ApplicationController>
     {
         public const string GameSceneName = "Game";
+        public const string MapSceneName = "Map";
+        public static event Action OnApplicationDidEnterMap = () => { };
         public int levelId;
         public int worldId;
 
@@ -17,6 +22,17 @@ namespace Belsavel.Game
             this.levelId = levelId;
             this.worldId = worldId;
             Application.LoadLevel(GameSceneName);
+        }
+
+        public void EnterMap()
+        {
+            Application.LoadLevel(MapSceneName);
+            OnApplicationDidEnterMap();
+        }
+
+        public bool RotationAvailable
+        {
+            get { return DeviceUtils.LandscapeOrientationEnabled() && DeviceUtils.PortraitOrientationEnabled(); }
         }
     }
 }

@@ -1,7 +1,7 @@
 /*
  * Short access to the game context models the board pieces read.
  */
-using Belsavel.Core.GameContext;
+using Belsavel.Core;
 
 namespace Belsavel.Game
 {

@@ -1,6 +1,7 @@
 /*
- * Creates views by prefab name. A view's prefab is its plainest form: an object named after the
- * prefab carrying the view component, under the manager's object.
+ * Creates views by prefab name under the manager's object: an instance of the prefab from
+ * Resources, or, for a view without its own prefab, the plainest form, an object named after the
+ * prefab carrying the view component.
  */
 using System;
 using UnityEngine;
@@ -11,9 +12,11 @@ namespace Belsavel.UI
     {
         public void Create<T>(string prefabName, Action<T> created) where T : Component
         {
-            GameObject view = new GameObject(prefabName);
+            GameObject prefab = Resources.Load<GameObject>(prefabName);
+            GameObject view = prefab != null ? Instantiate(prefab) : new GameObject(prefabName);
+            view.name = prefabName;
             view.transform.SetParent(transform, false);
-            created(view.AddComponent<T>());
+            created(view.GetComponent<T>() ?? view.AddComponent<T>());
         }
     }
 }

@@ -1,7 +1,9 @@
 /*
- * The player's data from third-party services, kept in the user info; nothing reads it yet.
+ * The player's data from third-party services, kept in the user info: the times (Unix seconds) at
+ * which the player redeemed gifts from friends.
  */
 using System;
+using System.Collections.Generic;
 using ProtoBuf;
 using Belsavel.Core.Protobuf;
 
@@ -11,5 +13,7 @@ namespace Belsavel.Core.GameContext
 	[ProtoContract]
 	public class ThirdPartyUserDataMessage : ProtobufMessage
 	{
+		[ProtoMember(1)]
+		public List<int> giftRedeemTimes = new List<int>();
 	}
 }

@@ -14,4 +14,15 @@ namespace UnityEngine.Events
 		public void RemoveAllListeners() { _listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in _listeners.ToArray()) a(); }
 	}
+
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	public class UnityEvent<T0>
+	{
+		readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
+		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in _listeners.ToArray()) a(arg0); }
+	}
 }
