@@ -1,9 +1,12 @@
 // Stand-in for the game's server, which is not rebuilt: an HTTP listener on this machine
 // (localhost) that receives the serialized requests StormAPI posts to <Address><request name> and
 // answers them for one player. Login checks the device's checksum, refuses a banned device with
-// "banned" and hands out the player's user info and the server's system data version; the Facebook requests link and unlink
-// the account and keep the friends who play; while a maintenance notice is set every request gets
-// the maintenance error with that notice; an unknown request gets an error.
+// "banned" and hands out the player's user info and the server's system data version; the Facebook
+// requests link and unlink the account and keep the friends who play; change events are counted, or
+// refused as out of sync when the client asks for it; the debug requests raise the data version and
+// unlock all levels; the order-board ticket request gets the server's ticket list; while a
+// maintenance notice is set every request gets the maintenance error with that notice; an unknown
+// request gets an error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +19,7 @@ using Belsavel.Core.GameContext;
 using Belsavel.Game;
 using Belsavel.Core.Protobuf;
 using Belsavel.DisplayNotice;
+using Belsavel.OrderBoard;
 
 namespace StandIns
 {
@@ -32,6 +36,9 @@ namespace StandIns
 		public string LinkedFbuid;
 		public string AccessToken;
 		public string GameFriends;
+		public int ReceivedChangeEvents;
+		public bool AllLevelsUnlocked;
+		public OrderTicketListMessage OrderTickets = new OrderTicketListMessage { tickets = new List<SingleOrderTicketMessage>() };
 
 		/// <summary>Listens on a free port of this machine.</summary>
 		public GameServer()
@@ -103,6 +110,21 @@ namespace StandIns
 					if (LinkedFbuid == null) return Error("No Facebook account is linked", 400);
 					GameFriends = WebUtility.UrlDecode(ProtobufMessage.Deserialize<FacebookUpdateGameFriendsMessage>(request).friends);
 					return new ResponseMessage();
+				case "submitChangeEvents":
+					SubmitChangeEventsMessage submitted = ProtobufMessage.Deserialize<SubmitChangeEventsMessage>(request);
+					if (submitted.forceSyncError) return Error("Out of sync", 409);
+					ReceivedChangeEvents += submitted.changeEvents.Count;
+					return new ResponseMessage();
+				case "debugUpdateSDV":
+					SystemDataVersion = (int.Parse(SystemDataVersion) + 1).ToString();
+					var updated = new ResponseMessage();
+					updated.gameContext["SystemDataVersion"] = SystemDataVersion;
+					return updated;
+				case "unlockAllLevels":
+					AllLevelsUnlocked = true;
+					return new ResponseMessage();
+				case "getOrderBoardTicketList":
+					return new ResponseMessage { orderTickets = OrderTickets };
 				default:
 					return Error("Unknown request " + name, 404);
 			}

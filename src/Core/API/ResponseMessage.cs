@@ -1,13 +1,14 @@
 /*
  * The game server's answer to one request: an error, or the game context values it updates: text
- * values (such as SystemDataVersion) and model messages by name (the player's UserInfo, and
- * DisplayNotices with a maintenance error). A request that got no answer is a connection error.
+ * values (such as SystemDataVersion) and model messages by name (the player's UserInfo, the
+ * order board's OrderTickets, and DisplayNotices with a maintenance error). A request that got no answer is a connection error.
  */
 using System.Collections.Generic;
 using ProtoBuf;
 using Belsavel.Core.Protobuf;
 using Belsavel.DisplayNotice;
 using Belsavel.Game;
+using Belsavel.OrderBoard;
 
 namespace Belsavel.Core.API
 {
@@ -26,6 +27,9 @@ namespace Belsavel.Core.API
 		[ProtoMember(4)]
 		public AppUserInfoMessage userInfo;
 
+		[ProtoMember(5)]
+		public OrderTicketListMessage orderTickets;
+
 		bool _isConnectionError;
 
 		public ErrorMessage ErrorMessage { get { return errorMessage; } }
@@ -40,6 +44,10 @@ namespace Belsavel.Core.API
 				if (userInfo != null)
 				{
 					models["UserInfo"] = userInfo;
+				}
+				if (orderTickets != null)
+				{
+					models["OrderTickets"] = orderTickets;
 				}
 				if (displayNotices != null)
 				{
