@@ -1,6 +1,10 @@
 using System.Threading;
 using Belsavel.Core;
 using Belsavel.Core.API;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Game.ChangeEvents;
+using Belsavel.OrderBoard;
+using Belsavel.Tutorials;
 using Belsavel.Core.GameContext;
 using Belsavel.DisplayNotice;
 using Belsavel.DisplayNotice.UI;
@@ -101,6 +105,39 @@ namespace Belsavel.Tests
 				Assert.True(LoginController.Instance.isLoggedIn);
 				Assert.True(disabledWhileWaiting);
 				Assert.True(view.retryButton.interactable);
+			}
+		}
+
+		[Fact]
+		public void DebugKeysAndActionsReachTheServerAndTheTicketListArrives()
+		{
+			using (GameServer server = StartLoginScene())
+			{
+				Program.LogIn();
+				new GameObject("Debug").AddComponent<DebugSettings>();
+				ChangeEventController.Instance.AddChangeEvent(new StartLevelChangeEventMessage());
+				Input.PressKey(KeyCode.LeftBracket);
+				EngineLoop.RunFrame();
+				ChangeEventController.Instance.DebugSubmitChangeEvents();
+				Assert.Single(ChangeEventController.Instance.PendingChangeEvents);
+				ChangeEventController.Instance.DebugSubmitChangeEvents();
+				Assert.Empty(ChangeEventController.Instance.PendingChangeEvents);
+				Assert.Equal(1, server.ReceivedChangeEvents);
+				Input.PressKey(KeyCode.BackQuote);
+				EngineLoop.RunFrames(2);
+				Assert.Equal("2", SystemDataVersion.Instance.SDV);
+				TutorialManager.Instance.currentTutorial = "intro";
+				Input.PressKey(KeyCode.C);
+				EngineLoop.RunFrame();
+				Assert.False(TutorialManager.Instance.IsUserInTutorial());
+				server.OrderTickets.tickets.Add(new SingleOrderTicketMessage { id = "t1" });
+				OrderTicketList.Instance.propertyName = "OrderTickets";
+				var debug = new GameObject("DebugActions").AddComponent<AppDebugActions>();
+				StormAPI.Instance.PerformRequest(new OrderBoardUpdateTicketsMessage(true), debug);
+				Assert.Equal("t1", OrderTicketList.Instance.PopTopTicket().id);
+				debug.UnlockLevels();
+				Assert.True(server.AllLevelsUnlocked);
+				Assert.Equal("LoadingScene", EngineLoop.LoadedScene);
 			}
 		}
 	}
