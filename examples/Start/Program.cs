@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.IO.Compression;
 using System.Text;
 using System.Threading;
@@ -38,21 +39,24 @@ public static partial class Program
 	/// tables (bootstrap dependency manifest, bundled server table, client table) and writes the
 	/// server's dependency manifest, location table and bundles into contentFolder, where
 	/// DownloadManager finds them. Before login only "registry" (in Resources) is known; the
-	/// downloaded table adds "piece" in the bundle "pieces", which depends on "shared".
+	/// downloaded table adds "piece" in the bundle "pieces", which depends on "shared". Each of
+	/// resourcePrefabs is listed as an asset in Resources under its own name.
 	/// </summary>
-	public static void WriteAssetContent(string contentFolder)
+	public static void WriteAssetContent(string contentFolder, params string[] resourcePrefabs)
 	{
 		byte[] dependencies = Bundle("AssetBundleManifest", Encoding.UTF8.GetBytes("pieces 000000000000000000000000000000a1 shared\nshared 000000000000000000000000000000a2"));
 		var registry = new AssetMetaInfoMessage("registry", "AssetRegistry", "Resources", "", null, new byte[] { 1 });
 		var piece = new AssetMetaInfoMessage("piece", "piece_match_0.prefab", "pieces", "bundles/pieces", null, new byte[] { 2 });
 		var shared = new AssetMetaInfoMessage("shared", "shared", "shared", "bundles/shared", null, new byte[] { 3 });
-		byte[] clientTable = Table(registry);
+		var resources = new List<AssetMetaInfoMessage> { registry };
+		foreach (string prefab in resourcePrefabs) resources.Add(new AssetMetaInfoMessage(prefab, prefab, "Resources", "", null, new byte[] { 4 }));
+		byte[] clientTable = Table(resources.ToArray());
 		EngineLoop.RegisterResource("androidBootstrapDependencyManifest", () => new TextAsset(dependencies));
 		EngineLoop.RegisterResource("Manifest/androidAssetBundleManifest", () => new TextAsset(clientTable));
 		EngineLoop.RegisterResource("Manifest/resourceManifest_pb", () => new TextAsset(clientTable));
 		Directory.CreateDirectory(Path.Combine(contentFolder, "bundles"));
 		File.WriteAllBytes(Path.Combine(contentFolder, "Android"), dependencies);
-		File.WriteAllBytes(Path.Combine(contentFolder, "assetBundleManifest_pb"), Bundle("assetBundleManifest_pb.bytes", Table(registry, piece, shared)));
+		File.WriteAllBytes(Path.Combine(contentFolder, "assetBundleManifest_pb"), Bundle("assetBundleManifest_pb.bytes", Table(resources.Concat(new[] { piece, shared }).ToArray())));
 		File.WriteAllBytes(Path.Combine(contentFolder, "bundles", "pieces"), Bundle("piece_match_0.prefab", new byte[0]));
 		File.WriteAllBytes(Path.Combine(contentFolder, "bundles", "shared"), Bundle("shared", new byte[0]));
 		DownloadManager.Instance.contentUrl = "file://" + contentFolder;
@@ -105,5 +109,6 @@ public static partial class Program
 		string[] assets = LoadAssetsBothWays(Path.Combine(Path.GetTempPath(), "belsavel-content"));
 		Console.WriteLine("Assets loaded from Resources and from a downloaded bundle: " + string.Join(", ", assets) + ".");
 		RunServerJobs(server);
+		RunScreens();
 	}
 }
