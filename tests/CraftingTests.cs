@@ -106,5 +106,19 @@ namespace Belsavel.Tests
 			Assert.Equal(70, UserInfo.Instance.Cash);
 			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(10));
 		}
+
+		[Fact]
+		public void VisibleCraftsFollowThePlayersLevelAndReloadOnCraftUpdates()
+		{
+			StartBoard(100, 10);
+			var crafts = new CraftDictionaryMessage();
+			crafts.data[5] = new CraftMessage { craftId = 5, minLevel = 2 };
+			crafts.data[3] = new CraftMessage { craftId = 3, minLevel = 2 };
+			crafts.data[9] = new CraftMessage { craftId = 9, minVisibleLevel = 4 };
+			crafts.data[1] = new CraftMessage { craftId = 1, minLevel = 1 };
+			Assert.Equal(2, VisibleCraftList.Instance.Crafts.Count);
+			GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "Crafts", crafts } });
+			Assert.Equal(new[] { 1, 3, 5 }, VisibleCraftList.Instance.Crafts.ConvertAll(craft => craft.craftId));
+		}
 	}
 }

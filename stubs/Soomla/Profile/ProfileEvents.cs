@@ -1,5 +1,5 @@
 // Stand-in for Soomla Profile's ProfileEvents: the events its social logins raise. There is no social
-// network here; SoomlaProfile raises them for the stand-in logins.
+// network here; the SoomlaProfile stand-in raises them for its logins.
 using System;
 
 namespace Soomla.Profile
