@@ -110,5 +110,6 @@ public static partial class Program
 		Console.WriteLine("Assets loaded from Resources and from a downloaded bundle: " + string.Join(", ", assets) + ".");
 		RunServerJobs(server);
 		RunScreens();
+		RunLevel();
 	}
 }

@@ -42,7 +42,9 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return new AnimatorStateInfo(_current == null ? "" : _current.name, Time.time - _enteredAt);
+			// Before its first step the Animator is in its default (first) state.
+			string name = _current != null ? _current.name : _states.Count > 0 ? _states[0].name : "";
+			return new AnimatorStateInfo(name, Time.time - _enteredAt);
 		}
 
 		public T[] GetBehaviours<T>() where T : StateMachineBehaviour

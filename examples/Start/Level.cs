@@ -1,0 +1,156 @@
+// The level scene as the engine builds it: the camera, the board controller, the background, the
+// board root and the energy manager, each with the tag AppGameController's Awake finds it by, and
+// the game controller with its puzzle game and the Animator of the level's phases. Then a small
+// level from level data it holds is set up and played.
+using System;
+using System.Collections.Generic;
+using Belsavel.Core;
+using Belsavel.Core.GameContext;
+using Belsavel.Core.Protobuf;
+using System.IO;
+using Belsavel.Energy;
+using Belsavel.Game;
+using Belsavel.Levels;
+using UnityEngine;
+
+public static partial class Program
+{
+	static GameObject Tagged(string name, string tag)
+	{
+		return new GameObject(name) { tag = tag };
+	}
+
+	/// <summary>Registers the level scene "Game".</summary>
+	public static void RegisterLevelScene()
+	{
+		EngineLoop.RegisterScene(ApplicationController.GameSceneName, () =>
+		{
+			Tagged("Main Camera", "MainCamera").AddComponent<Camera>();
+			GameObject board = Tagged("BoardController", "BoardController");
+			board.AddComponent<AppBoardController>();
+			Animator boardStates = board.AddComponent<Animator>();
+			boardStates.AddState("Idle");
+			boardStates.AddState(AppBoardStateEndGameBonus.stateName, ScriptableObject.CreateInstance<AppBoardStateEndGameBonus>());
+			Tagged("Background", "BoardBackground").AddComponent<AppBackgroundController>();
+			Tagged("Board", "Board");
+			Tagged("EnergyManager", "EnergyManager").AddComponent<EnergyManager>().propertyName = "UserInfo";
+			var game = new GameObject("GameController");
+			game.SetActive(false);
+			game.AddComponent<AppPuzzleGame>();
+			Animator phases = game.AddComponent<Animator>();
+			phases.AddState(AppGameStatePaused.stateName, ScriptableObject.CreateInstance<AppGameStatePaused>());
+			phases.AddState(AppGameStatePreGame.stateName, ScriptableObject.CreateInstance<AppGameStatePreGame>());
+			phases.AddState(AppGameStatePlaying.stateName, ScriptableObject.CreateInstance<AppGameStatePlaying>());
+			phases.AddState(AppGameStateUpsell.stateName, ScriptableObject.CreateInstance<AppGameStateUpsell>());
+			phases.AddState(AppGameStateLost.stateName, ScriptableObject.CreateInstance<AppGameStateLost>());
+			game.AddComponent<AppGameController>();
+			game.SetActive(true);
+		});
+	}
+
+	/// <summary>
+	/// Level 1: a 4 by 4 board of three colours, with the given moves to collect redWanted red. Rows 0 and
+	/// 1 start as R O R Y / O R Y O, so swapping (0,1) with (1,1) lines up three red in row 0.
+	/// </summary>
+	public static AppLevelDataMessage SmallLevel(int moves, int redWanted)
+	{
+		var level = new AppLevelDataMessage.AppLevelMessage { width = 4, height = 4, colors = 3, moves = moves, seed = 3 };
+		level.goal.recipes.Add(new AppLevelDataMessage.RecipeMessage { type = (Recipe.RecipeType)Tile.Color.Red, amount = redWanted });
+		Tile.Color[,] colours = { { Tile.Color.Red, Tile.Color.Orange, Tile.Color.Red, Tile.Color.Yellow }, { Tile.Color.Orange, Tile.Color.Red, Tile.Color.Yellow, Tile.Color.Orange } };
+		for (int row = 0; row < 2; row++)
+			for (int column = 0; column < 4; column++)
+				level.tiles.Add(new AppLevelDataMessage.TileMessage { row = row, column = column, color = colours[row, column] });
+		return new AppLevelDataMessage { levelData = new LevelDataMessage { levelId = 1, energyCost = 1 }, appLevel = level };
+	}
+
+	static IntToStringDictionaryMessage Names(string prefix, IEnumerable<int> keys, List<string> names)
+	{
+		var map = new IntToStringDictionaryMessage();
+		foreach (int key in keys)
+		{
+			map.data[key] = prefix + key;
+			names.Add(prefix + key);
+		}
+		return map;
+	}
+
+	/// <summary>
+	/// The app constants a level reads: the points of each kind of removal, and every tile's prefab
+	/// name (blank placeholder prefabs, registered in Resources and listed in the asset tables).
+	/// </summary>
+	public static AppConstantsMessage LevelConstants()
+	{
+		var names = new List<string> { "type_destroyer" };
+		int[] colours = { 1, 2, 3, 4, 5, 6 };
+		var prefabs = new TileToPrefabMapMessage
+		{
+			normalTiles = Names("tile_", colours, names),
+			rowBlasterTiles = Names("row_blaster_", colours, names),
+			columnBlasterTiles = Names("column_blaster_", colours, names),
+			crossBlasterTiles = Names("cross_blaster_", colours, names),
+			bombTiles = Names("bomb_", colours, names),
+			vortexColoredTiles = Names("vortex_", colours, names),
+			propertyTiles = Names("property_", (int[])Enum.GetValues(typeof(TilePrimaryPropertyType)), names),
+			typeDestroyerTile = "type_destroyer",
+		};
+		names.Add("SpecialCreation");
+		foreach (string name in names) EngineLoop.RegisterResource(name, () => new GameObject(name));
+		WriteAssetContent(Path.Combine(Path.GetTempPath(), "belsavel-level-content"), names.ToArray());
+		AssetManager.Instance.InitializeBeforeLogin();
+		var scores = new IntToIntDictionaryMessage(new Dictionary<int, int> { { 1, 10 }, { 2, 20 }, { 3, 30 }, { 4, 50 } });
+		return new AppConstantsMessage { tilePrefabs = prefabs, scores = scores };
+	}
+
+	/// <summary>
+	/// Loads the level scene with the player's data (5 energy) and the app constants, and sets the
+	/// level up; returns once the level is being played.
+	/// </summary>
+	public static AppGameController StartLevel(AppLevelDataMessage levelData, AppUserInfoMessage user)
+	{
+		RegisterLevelScene();
+		Application.LoadLevel(ApplicationController.GameSceneName);
+		AppConstants.Instance.propertyName = "appConstants";
+		GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "UserInfo", user }, { "appConstants", LevelConstants() } });
+		PuzzleLevelProgressDictionary.Instance.propertyName = "UserInfo";
+		PuzzleLevelProgressDictionary.Instance.LevelProgressFactory = new AppLevelProgressFactory();
+		AppGameController controller = AppGameController.Instance;
+		controller.SetupForLevel(levelData);
+		controller.StartCoroutine(controller.LoadingCompleted(0f));
+		EngineLoop.RunUntil(controller.IsPlaying, 100);
+		return controller;
+	}
+
+	/// <summary>Swaps two slots of the board as the player's touch would, then lets the level play on.</summary>
+	public static bool Swap(int row, int column, int otherRow, int otherColumn)
+	{
+		AppBoardController board = GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>();
+		bool swapped = board.Swap(board.Board.SlotAt(row, column), board.Board.SlotAt(otherRow, otherColumn));
+		EngineLoop.RunFrames(60);
+		return swapped;
+	}
+
+	public static AppUserInfoMessage NewPlayer()
+	{
+		return new AppUserInfoMessage { userInfo = new UserInfoMessage { id = 7, level = 1, energy = 5 }, puzzleUserInfo = new PuzzleUserInfoMessage() };
+	}
+
+	static void RunLevel()
+	{
+		EngineLoop.Reset();
+		AppUserInfoMessage user = NewPlayer();
+		AppGameController controller = StartLevel(SmallLevel(2, 3), user);
+		Console.WriteLine("Level 1 playing with " + controller.MovesLeft() + " moves; energy " + user.userInfo.energy + ".");
+		Console.WriteLine("Swap of two non-matching tiles accepted: " + Swap(3, 0, 3, 1) + ".");
+		Console.WriteLine("Swap lining up three red accepted: " + Swap(0, 1, 1, 1) + ".");
+		Console.WriteLine("Won: " + controller.PuzzleGame.GameWon + ", stars " + user.puzzleUserInfo.levelProgress[1].LevelProgress.stars + ", energy " + user.userInfo.energy + ".");
+
+		EngineLoop.Reset();
+		user = NewPlayer();
+		controller = StartLevel(SmallLevel(1, 6), user);
+		Console.WriteLine("Energy " + user.userInfo.energy + "; the one move lines up three red of the six wanted: " + Swap(0, 1, 1, 1) + ".");
+		Console.WriteLine("Out of moves without the goal: " + (StateMachineUtils.IsCurrentState(controller.GetComponent<Animator>(), AppGameStateUpsell.stateName) ? "extra moves offered" : "?") + ".");
+		controller.LoseLevel();
+		EngineLoop.RunFrames(2);
+		Console.WriteLine("Declined: lost, energy " + user.userInfo.energy + ".");
+	}
+}
