@@ -51,8 +51,9 @@ public static partial class Program
 	/// <summary>
 	/// Level 1: a 4 by 4 board of three colours, with the given moves to collect redWanted red. Rows 0 and
 	/// 1 start as R O R Y / O R Y O, so swapping (0,1) with (1,1) lines up three red in row 0.
+	/// otherTiles take the place of the tiles at their positions.
 	/// </summary>
-	public static AppLevelDataMessage SmallLevel(int moves, int redWanted)
+	public static AppLevelDataMessage SmallLevel(int moves, int redWanted, params AppLevelDataMessage.TileMessage[] otherTiles)
 	{
 		var level = new AppLevelDataMessage.AppLevelMessage { width = 4, height = 4, colors = 3, moves = moves, seed = 3 };
 		level.goal.recipes.Add(new AppLevelDataMessage.RecipeMessage { type = (Recipe.RecipeType)Tile.Color.Red, amount = redWanted });
@@ -60,6 +61,11 @@ public static partial class Program
 		for (int row = 0; row < 2; row++)
 			for (int column = 0; column < 4; column++)
 				level.tiles.Add(new AppLevelDataMessage.TileMessage { row = row, column = column, color = colours[row, column] });
+		foreach (AppLevelDataMessage.TileMessage tile in otherTiles)
+		{
+			level.tiles.RemoveAll(placed => placed.row == tile.row && placed.column == tile.column);
+			level.tiles.Add(tile);
+		}
 		return new AppLevelDataMessage { levelData = new LevelDataMessage { levelId = 1, energyCost = 1 }, appLevel = level };
 	}
 
@@ -76,7 +82,8 @@ public static partial class Program
 
 	/// <summary>
 	/// The app constants a level reads: the points of each kind of removal, and every tile's prefab
-	/// name (blank placeholder prefabs, registered in Resources and listed in the asset tables).
+	/// and material name (blank placeholders with an Animator, the gopher's with its mesh view,
+	/// registered in Resources and listed in the asset tables).
 	/// </summary>
 	public static AppConstantsMessage LevelConstants()
 	{
@@ -94,7 +101,21 @@ public static partial class Program
 			typeDestroyerTile = "type_destroyer",
 		};
 		names.Add("SpecialCreation");
-		foreach (string name in names) EngineLoop.RegisterResource(name, () => new GameObject(name));
+		foreach (string name in names) EngineLoop.RegisterResource(name, () => new GameObject(name, typeof(Animator)));
+		names.Add("Gopher");
+		EngineLoop.RegisterResource("Gopher", () =>
+		{
+			var gopher = new GameObject("Gopher");
+			TilePrimaryPropertyGopherBoardView view = gopher.AddComponent<TilePrimaryPropertyGopherBoardView>();
+			EngineLoop.SetSerializedField(view, "_animation", gopher.AddComponent<S8Mesh>());
+			EngineLoop.SetSerializedField(view, "_meshRenderer", gopher.AddComponent<MeshRenderer>());
+			return gopher;
+		});
+		var materials = new List<string> { "gopher_material" };
+		foreach (string kind in new[] { "breakable", "breakable_mining", "super_breakable_mining", "super_breakable_mining_recipe" })
+			for (int count = 0; count <= 3; count++) materials.Add(kind + count + "_material");
+		foreach (string name in materials) EngineLoop.RegisterResource(name, () => new Material { name = name });
+		names.AddRange(materials);
 		WriteAssetContent(Path.Combine(Path.GetTempPath(), "belsavel-level-content"), names.ToArray());
 		AssetManager.Instance.InitializeBeforeLogin();
 		var scores = new IntToIntDictionaryMessage(new Dictionary<int, int> { { 1, 10 }, { 2, 20 }, { 3, 30 }, { 4, 50 } });

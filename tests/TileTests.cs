@@ -1,0 +1,97 @@
+using System.Linq;
+using Belsavel.Game;
+using UnityEngine;
+using Xunit;
+
+namespace Belsavel.Tests
+{
+	public class TileTests
+	{
+		static AppLevelDataMessage.TileMessage At(int row, int column, TilePrimaryPropertyType type, Tile.Color color = Tile.Color.None, int count = 0, SpecialTileType special = SpecialTileType.None)
+		{
+			return new AppLevelDataMessage.TileMessage { row = row, column = column, propertyType = type, color = color, count = count, specialType = special };
+		}
+
+		/// <summary>Plays the level's red match (swapping (0,1) with (1,1)) with the given tiles placed.</summary>
+		static AppPuzzleBoard PlayRedMatch(out bool swapped, params AppLevelDataMessage.TileMessage[] tiles)
+		{
+			EngineLoop.Reset();
+			Program.StartLevel(Program.SmallLevel(5, 9, tiles), Program.NewPlayer());
+			swapped = Program.Swap(0, 1, 1, 1);
+			return GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Board;
+		}
+
+		static T Property<T>(AppPuzzleBoard board, int row, int column) where T : class
+		{
+			return board.SlotAt(row, column).TileObject.PrimaryProperty as T;
+		}
+
+		[Fact]
+		public void DeadweightNeverMatches()
+		{
+			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(0, 2, TilePrimaryPropertyType.Deadweight));
+			Assert.False(swapped);
+			Assert.NotNull(Property<TilePrimaryPropertyDeadweight>(board, 0, 2));
+		}
+
+		[Fact]
+		public void MiningLayersCountDownWithMatchesBesideThem()
+		{
+			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(1, 2, TilePrimaryPropertyType.BreakableMining, count: 3), At(1, 3, TilePrimaryPropertyType.SuperBreakableMining, count: 2));
+			Assert.True(swapped);
+			int layersLeft = Property<TilePrimaryPropertyBreakableMining>(board, 1, 2).message.count;
+			Assert.InRange(layersLeft, 1, 2);
+			Assert.Equal(2, Property<TilePrimaryPropertySuperBreakableMining>(board, 1, 3).message.count);
+		}
+
+		[Fact]
+		public void GopherBesideAMatchIsStunnedAndNotRemoved()
+		{
+			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(1, 2, TilePrimaryPropertyType.Gopher));
+			TilePrimaryPropertyGopher gopher = Property<TilePrimaryPropertyGopher>(board, 1, 2);
+			// Stunned, it could not dig out at the turn's end and woke up idle instead.
+			Assert.Equal(TilePrimaryPropertyGopher.State.Idle, gopher.state);
+			Assert.True(gopher.hasMovedThisTurn);
+		}
+
+		[Fact]
+		public void RowBlasterInAMatchClearsItsRow()
+		{
+			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(0, 0, TilePrimaryPropertyType.Special, Tile.Color.Red, special: SpecialTileType.RowBlaster));
+			Assert.True(swapped);
+			// The yellow tile at the end of row 0 is taken by the blast.
+			Assert.True(AppGameController.Instance.CurrentTileCountForType(Tile.TileType.Yellow) >= 1);
+		}
+
+		[Fact]
+		public void PopcornBesideAMatchBreaksAndOtherwiseSpreads()
+		{
+			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(1, 2, TilePrimaryPropertyType.Spreadable));
+			Assert.Null(Property<TilePrimaryPropertySpreadable>(board, 1, 2));
+			board = PlayRedMatch(out swapped, At(3, 3, TilePrimaryPropertyType.Spreadable));
+			Assert.Equal(2, board.AllSlots().Count(slot => slot.TileObject.PrimaryProperty is TilePrimaryPropertySpreadable));
+		}
+
+		[Fact]
+		public void MorphBesideAMatchTakesItsColourAndThenMatchesIt()
+		{
+			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(1, 2, TilePrimaryPropertyType.Morph), At(2, 2, TilePrimaryPropertyType.Normal, Tile.Color.Red), At(3, 2, TilePrimaryPropertyType.Normal, Tile.Color.Red));
+			TilePrimaryPropertyMorph morph = Property<TilePrimaryPropertyMorph>(board, 1, 2);
+			Assert.Equal(Tile.Color.Red, morph.message.color);
+			Assert.Contains(board.FindMatches(), match => match.slots.Contains(board.SlotAt(1, 2)));
+			GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Resolve();
+			Assert.Null(Property<TilePrimaryPropertyMorph>(board, 1, 2));
+		}
+
+		[Fact]
+		public void WaterLeavesTheBoardAtADropTarget()
+		{
+			EngineLoop.Reset();
+			AppLevelDataMessage level = Program.SmallLevel(5, 9, At(3, 0, TilePrimaryPropertyType.FallingObstacle));
+			level.appLevel.slotProperties.Add(new AppLevelDataMessage.SlotPropertyMessage { row = 3, column = 0, type = TileSlotPropertyType.DropTarget });
+			Program.StartLevel(level, Program.NewPlayer());
+			Assert.True(Program.Swap(0, 1, 1, 1));
+			Assert.Equal(1, AppGameController.Instance.CurrentTileCountForType(Tile.TileType.TileTypeFallingObstacle));
+		}
+	}
+}
