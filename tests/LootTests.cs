@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Loot;
@@ -12,12 +13,6 @@ namespace Belsavel.Tests
     {
         class UserInfoHolder : IUserInfoMessage { public UserInfoMessage UserInfo { get; set; } }
 
-        // The inspector's choice of handler; selection never calls it.
-        public class NoRewards : ILootDropHandlerFactory
-        {
-            public void ApplyReward(List<IRewardDescriptor> rewards, ILootDropChangeEvent lootDropChangeEvent, int itemLootId) { }
-        }
-
         static LootManager StartLoot(params BaseLootDropMessage[] drops)
         {
             EngineLoop.Reset();
@@ -27,12 +22,16 @@ namespace Belsavel.Tests
             var holder = new GameObject("Loot");
             holder.SetActive(false);
             LootManager manager = holder.AddComponent<LootManager>();
-            manager.lootDropHandlerFactoryType = typeof(NoRewards);
+            manager.lootDropHandlerFactoryType = typeof(AppLootDropHandlerFactory);
+            BoardStorageManager.Instance.propertyName = "Storage";
+            Belsavel.Core.AppConstants.SharedConstants.Instance.propertyName = "appConstants";
             holder.SetActive(true);
             manager.InitGameContextModel(GameContextController.Instance);
             GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> {
                 { "userInfo", new UserInfoHolder { UserInfo = new UserInfoMessage { id = 7, level = 3 } } },
                 { "LootDrop", new LootDropListMessage { values = drops } },
+                { "Storage", new BoardStorageMessage() },
+                { "appConstants", new Belsavel.Game.AppConstantsMessage { sharedConstants = new Belsavel.Core.AppConstants.SharedConstantsMessage() } },
                 { "LootEntry", new LootEntryListMessage { values = new[] { new LootEntryMessage { entryKey = "chest", lootPoolKeys = new[] { "common" } } } } },
                 { "LootPool", new LootPoolListMessage { values = new[] {
                     new LootPoolMessage { dropKey = "common", lootDropIds = new[] { 1, 2 } },
@@ -52,6 +51,10 @@ namespace Belsavel.Tests
             manager.SelectLootForLootEntry("chest", "p", drops);
             ILootDrop drop = Assert.Single(drops);
             Assert.Equal(3, drop.LootDropId);
+            var given = new LootDropsForItemLoot();
+            given.AddLootDropRewardList(drops, 900);
+            Assert.Equal(1, manager.GiveRewardsForLootDrops(given, null)[3]);
+            Assert.Equal(2, BoardStorageManager.Instance.GetNumberInStorage(40));
         }
 
         [Fact]
