@@ -1,7 +1,7 @@
 /*
- * Moves the application between its scenes; TransitionToGame loads the puzzle scene for a level,
- * EnterMap the world map scene, telling OnApplicationDidEnterMap subscribers. RotationAvailable says
- * whether the device lets the game turn with it.
+ * Moves the application between its scenes; TransitionToGame loads the puzzle scene for a level.
+ * OnApplicationDidEnterMap tells the map's views that the map is shown again. RotationAvailable
+ * says whether the device lets the game turn with it.
  */
 using System;
 using UnityEngine;
@@ -12,7 +12,6 @@ namespace Belsavel.Game
     public class ApplicationController : Singleton<ApplicationController>
     {
         public const string GameSceneName = "Game";
-        public const string MapSceneName = "Map";
         public static event Action OnApplicationDidEnterMap = () => { };
         public int levelId;
         public int worldId;
@@ -22,12 +21,6 @@ namespace Belsavel.Game
             this.levelId = levelId;
             this.worldId = worldId;
             Application.LoadLevel(GameSceneName);
-        }
-
-        public void EnterMap()
-        {
-            Application.LoadLevel(MapSceneName);
-            OnApplicationDidEnterMap();
         }
 
         public bool RotationAvailable
