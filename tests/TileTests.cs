@@ -93,5 +93,34 @@ namespace Belsavel.Tests
 			Assert.True(Program.Swap(0, 1, 1, 1));
 			Assert.Equal(1, AppGameController.Instance.CurrentTileCountForType(Tile.TileType.TileTypeFallingObstacle));
 		}
+
+		static readonly int[][] Watched = { new[] { 1, 2 }, new[] { 2, 2 }, new[] { 3, 2 }, new[] { 0, 3 }, new[] { 1, 3 } };
+
+		/// <summary>Plays the red match and tells, for each watched slot, whether its tile is still the one it started with.</summary>
+		static string Kept(params AppLevelDataMessage.TileMessage[] tiles)
+		{
+			EngineLoop.Reset();
+			Program.StartLevel(Program.SmallLevel(5, 9, tiles), Program.NewPlayer());
+			AppPuzzleBoard board = GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Board;
+			Tile[] before = Watched.Select(cell => board.SlotAt(cell[0], cell[1]).TileObject).ToArray();
+			Assert.True(Program.Swap(0, 1, 1, 1));
+			return string.Concat(Watched.Select((cell, i) => board.SlotAt(cell[0], cell[1]).TileObject == before[i] ? "k" : "-"));
+		}
+
+		[Fact]
+		public void ColumnCrossAndBombClearTheirShapeAndTypeDestroyerItsColour()
+		{
+			Assert.Equal("kkkkk", Kept());
+			Assert.Equal("---kk", Kept(At(0, 2, TilePrimaryPropertyType.Special, Tile.Color.Red, special: SpecialTileType.ColumnBlaster)));
+			Assert.Equal("----k", Kept(At(0, 2, TilePrimaryPropertyType.Special, Tile.Color.Red, special: SpecialTileType.CrossBlaster)));
+			Assert.Equal("-kk--", Kept(At(0, 2, TilePrimaryPropertyType.Special, Tile.Color.Red, special: SpecialTileType.Bomb)));
+			EngineLoop.Reset();
+			Program.StartLevel(Program.SmallLevel(5, 9, At(0, 1, TilePrimaryPropertyType.Special, special: SpecialTileType.TypeDestroyer)), Program.NewPlayer());
+			AppPuzzleBoard board = GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Board;
+			Tile[] reds = board.AllSlots().Select(slot => slot.TileObject).Where(tile => tile.TileColor == Tile.Color.Red).ToArray();
+			Assert.True(reds.Length > 3, "the board holds red tiles beyond the three of the match");
+			Assert.True(Program.Swap(0, 1, 1, 1));
+			Assert.DoesNotContain(board.AllSlots(), slot => reds.Contains(slot.TileObject));
+		}
 	}
 }
