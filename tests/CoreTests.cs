@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
+using Belsavel.Items;
+using Belsavel.Summaries;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +12,13 @@ namespace Belsavel.Tests
     public class CoreTests
     {
         class UserInfoHolder : IUserInfoMessage { public UserInfoMessage UserInfo { get; set; } }
+
+        /// <summary>ItemSummaries is a base that no class of the game extends; this one counts its refreshes.</summary>
+        class CountingSummaries : ItemSummaries<CountingSummaries>
+        {
+            public int refreshes;
+            protected override void RefreshSummaries() { refreshes++; }
+        }
 
         [Fact]
         public void DictionaryMessageRoundTrips()
@@ -35,6 +44,20 @@ namespace Belsavel.Tests
             GameContextController.OnGameContextUpdated -= handler;
             Assert.Equal(new[] { "userInfo" }, keys);
             Assert.Equal(40, userInfo.Cash);
+        }
+
+        [Fact]
+        public void ItemSummariesRefreshOnTheirKeyUntilDestroyed()
+        {
+            EngineLoop.Reset();
+            var go = new GameObject("Summaries");
+            var summaries = go.AddComponent<CountingSummaries>();
+            GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "Crafts", null } });
+            GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "ItemSummaries", new ItemSummariesMessage() } });
+            Object.Destroy(go);
+            EngineLoop.RunFrame();
+            GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "ItemSummaries", new ItemSummariesMessage() } });
+            Assert.Equal(1, summaries.refreshes);
         }
     }
 }
