@@ -23,7 +23,7 @@ namespace Belsavel.Tests
 
 		static AppPuzzleBoard Board
 		{
-			get { return GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Board; }
+			get { return Program.BoardController().Board; }
 		}
 
 		[Fact]

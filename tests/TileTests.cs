@@ -12,13 +12,20 @@ namespace Belsavel.Tests
 			return new AppLevelDataMessage.TileMessage { row = row, column = column, propertyType = type, color = color, count = count, specialType = special };
 		}
 
-		/// <summary>Plays the level's red match (swapping (0,1) with (1,1)) with the given tiles placed.</summary>
-		static AppPuzzleBoard PlayRedMatch(out bool swapped, params AppLevelDataMessage.TileMessage[] tiles)
+		/// <summary>Starts the small level with the given tiles placed and returns its board.</summary>
+		static AppPuzzleBoard StartWith(params AppLevelDataMessage.TileMessage[] tiles)
 		{
 			EngineLoop.Reset();
 			Program.StartLevel(Program.SmallLevel(5, 9, tiles), Program.NewPlayer());
+			return Program.BoardController().Board;
+		}
+
+		/// <summary>Plays the level's red match (swapping (0,1) with (1,1)) with the given tiles placed.</summary>
+		static AppPuzzleBoard PlayRedMatch(out bool swapped, params AppLevelDataMessage.TileMessage[] tiles)
+		{
+			AppPuzzleBoard board = StartWith(tiles);
 			swapped = Program.Swap(0, 1, 1, 1);
-			return GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Board;
+			return board;
 		}
 
 		static T Property<T>(AppPuzzleBoard board, int row, int column) where T : class
@@ -79,7 +86,7 @@ namespace Belsavel.Tests
 			TilePrimaryPropertyMorph morph = Property<TilePrimaryPropertyMorph>(board, 1, 2);
 			Assert.Equal(Tile.Color.Red, morph.message.color);
 			Assert.Contains(board.FindMatches(), match => match.slots.Contains(board.SlotAt(1, 2)));
-			GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Resolve();
+			Program.BoardController().Resolve();
 			Assert.Null(Property<TilePrimaryPropertyMorph>(board, 1, 2));
 		}
 
@@ -99,9 +106,7 @@ namespace Belsavel.Tests
 		/// <summary>Plays the red match and tells, for each watched slot, whether its tile is still the one it started with.</summary>
 		static string Kept(params AppLevelDataMessage.TileMessage[] tiles)
 		{
-			EngineLoop.Reset();
-			Program.StartLevel(Program.SmallLevel(5, 9, tiles), Program.NewPlayer());
-			AppPuzzleBoard board = GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Board;
+			AppPuzzleBoard board = StartWith(tiles);
 			Tile[] before = Watched.Select(cell => board.SlotAt(cell[0], cell[1]).TileObject).ToArray();
 			Assert.True(Program.Swap(0, 1, 1, 1));
 			return string.Concat(Watched.Select((cell, i) => board.SlotAt(cell[0], cell[1]).TileObject == before[i] ? "k" : "-"));
@@ -114,9 +119,7 @@ namespace Belsavel.Tests
 			Assert.Equal("---kk", Kept(At(0, 2, TilePrimaryPropertyType.Special, Tile.Color.Red, special: SpecialTileType.ColumnBlaster)));
 			Assert.Equal("----k", Kept(At(0, 2, TilePrimaryPropertyType.Special, Tile.Color.Red, special: SpecialTileType.CrossBlaster)));
 			Assert.Equal("-kk--", Kept(At(0, 2, TilePrimaryPropertyType.Special, Tile.Color.Red, special: SpecialTileType.Bomb)));
-			EngineLoop.Reset();
-			Program.StartLevel(Program.SmallLevel(5, 9, At(0, 1, TilePrimaryPropertyType.Special, special: SpecialTileType.TypeDestroyer)), Program.NewPlayer());
-			AppPuzzleBoard board = GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>().Board;
+			AppPuzzleBoard board = StartWith(At(0, 1, TilePrimaryPropertyType.Special, special: SpecialTileType.TypeDestroyer));
 			Tile[] reds = board.AllSlots().Select(slot => slot.TileObject).Where(tile => tile.TileColor == Tile.Color.Red).ToArray();
 			Assert.True(reds.Length > 3, "the board holds red tiles beyond the three of the match");
 			Assert.True(Program.Swap(0, 1, 1, 1));

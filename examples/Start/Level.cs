@@ -141,10 +141,16 @@ public static partial class Program
 		return controller;
 	}
 
+	/// <summary>The level scene's board controller, found by its tag.</summary>
+	public static AppBoardController BoardController()
+	{
+		return GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>();
+	}
+
 	/// <summary>Swaps two slots of the board as the player's touch would, then lets the level play on.</summary>
 	public static bool Swap(int row, int column, int otherRow, int otherColumn)
 	{
-		AppBoardController board = GameObject.FindGameObjectWithTag("BoardController").GetComponent<AppBoardController>();
+		AppBoardController board = BoardController();
 		bool swapped = board.Swap(board.Board.SlotAt(row, column), board.Board.SlotAt(otherRow, otherColumn));
 		EngineLoop.RunFrames(60);
 		return swapped;

@@ -100,7 +100,6 @@ public static partial class Program
 	static void RunScreens()
 	{
 		EngineLoop.Reset();
-		EngineLoop.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "../../../../../src/Resources");
 		RegisterViewPrefabs();
 		WriteAssetContent(Path.Combine(Path.GetTempPath(), "belsavel-content"), "WorldMapLevelNodeRecipe");
 		AssetManager.Instance.InitializeBeforeLogin();
