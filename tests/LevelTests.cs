@@ -7,7 +7,9 @@ using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.Items;
 using Belsavel.UI;
+using Belsavel.Game.UI;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Belsavel.Tests
@@ -27,18 +29,25 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
-		public void MatchingTheGoalWinsTheLevelAndRecordsIt()
+		public void MatchingTheGoalScoresTheMovesLeftWinsTheLevelAndRecordsItOnTheMap()
 		{
 			AppGameController controller = Start(2, 3, out AppUserInfoMessage user);
+			LevelNodeView node = Object.FindObjectOfType<LevelNodeView>();
+			Assert.Equal("locked", node.GetComponent<Image>().sprite.name);
 			Assert.Equal(4, user.userInfo.energy);
 			Assert.True(Program.Swap(0, 1, 1, 1));
+			// The removals' 60 points and 50 for the move left, scored by the end-game bonus.
+			Assert.Equal(60 + 50, controller.PuzzleGame.ScoreCalculator.Score);
 			Assert.True(controller.PuzzleGame.GameWon);
 			Assert.Equal(1, user.puzzleUserInfo.levelProgress[1].LevelProgress.stars);
 			Assert.Equal(5, user.userInfo.energy);
 			FinishLevelChangeEventMessage finish = ChangeEventController.Instance.PendingChangeEvents.OfType<FinishLevelChangeEventMessage>().Single();
 			Assert.True(finish.won);
 			Assert.Equal(1, finish.movesMade);
-			Assert.NotNull(Object.FindObjectOfType<Popup>());
+			GameObject.Find("LevelCompletionNewLevel").GetComponent<Popup>().Close();
+			Assert.False(controller.gameObject.activeSelf);
+			Assert.Equal("unlocked", node.GetComponent<Image>().sprite.name);
+			Assert.True(node.GetComponentsInChildren<Image>()[1].enabled);
 		}
 
 		[Fact]
@@ -51,6 +60,7 @@ namespace Belsavel.Tests
 			controller.LoseLevel();
 			EngineLoop.RunFrame();
 			Assert.True(StateMachineUtils.IsCurrentState(phases, AppGameStateLost.stateName));
+			Assert.False(controller.gameObject.activeSelf);
 			Assert.False(ChangeEventController.Instance.PendingChangeEvents.OfType<FinishLevelChangeEventMessage>().Single().won);
 			Assert.Empty(user.puzzleUserInfo.levelProgress);
 			Assert.Equal(4, user.userInfo.energy);

@@ -63,7 +63,6 @@ namespace Belsavel.Tests
 			Assert.Equal(new[] { false, true, false }, new[] { stars[1].enabled, stars[2].enabled, stars[3].enabled });
 			first.NodePressed();
 			Assert.Equal(1, ApplicationController.Instance.levelId);
-			Assert.Equal(ApplicationController.GameSceneName, EngineLoop.LoadedScene);
 		}
 
 		[Fact]

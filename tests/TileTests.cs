@@ -62,6 +62,29 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void GopherThatNeverFellDoesNotLandAndOneStunnedInTheSecondTurnWakes()
+		{
+			AppLevelDataMessage.TileMessage[] rows = { At(2, 0, TilePrimaryPropertyType.Normal, Tile.Color.Orange), At(2, 1, TilePrimaryPropertyType.Normal, Tile.Color.Yellow), At(2, 2, TilePrimaryPropertyType.Normal, Tile.Color.Red), At(2, 3, TilePrimaryPropertyType.Normal, Tile.Color.Orange), At(3, 0, TilePrimaryPropertyType.Normal, Tile.Color.Yellow), At(3, 1, TilePrimaryPropertyType.Normal, Tile.Color.Orange), At(3, 2, TilePrimaryPropertyType.Normal, Tile.Color.Yellow), At(3, 3, TilePrimaryPropertyType.Gopher) };
+			AppPuzzleBoard board = PlayRedMatch(out bool swapped, rows);
+			Assert.True(swapped);
+			Assert.DoesNotContain(Belsavel.Audio.AudioController.Instance.playedSFX, played => played.Key == "sfx_gopher_land.wav");
+			// Swapping (2,1) with (3,1) lines up three yellow beside the gopher in turn 2.
+			Assert.True(Program.Swap(2, 1, 3, 1));
+			TilePrimaryPropertyGopher gopher = Property<TilePrimaryPropertyGopher>(board, 3, 3);
+			Assert.Equal(0, gopher.message.count);
+			Assert.Equal(TilePrimaryPropertyGopher.State.Idle, gopher.state);
+		}
+
+		[Fact]
+		public void FourInARowLeavesAColumnBlasterAtTheSwappedSlot()
+		{
+			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(0, 3, TilePrimaryPropertyType.Normal, Tile.Color.Red));
+			TilePrimaryPropertySpecial special = Property<TilePrimaryPropertySpecial>(board, 0, 1);
+			Assert.Equal(SpecialTileType.ColumnBlaster, special.message.specialType);
+			Assert.Equal(Tile.Color.Red, special.message.tileColor);
+		}
+
+		[Fact]
 		public void RowBlasterInAMatchClearsItsRow()
 		{
 			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(0, 0, TilePrimaryPropertyType.Special, Tile.Color.Red, special: SpecialTileType.RowBlaster));
@@ -83,11 +106,9 @@ namespace Belsavel.Tests
 		public void MorphBesideAMatchTakesItsColourAndThenMatchesIt()
 		{
 			AppPuzzleBoard board = PlayRedMatch(out bool swapped, At(1, 2, TilePrimaryPropertyType.Morph), At(2, 2, TilePrimaryPropertyType.Normal, Tile.Color.Red), At(3, 2, TilePrimaryPropertyType.Normal, Tile.Color.Red));
-			TilePrimaryPropertyMorph morph = Property<TilePrimaryPropertyMorph>(board, 1, 2);
-			Assert.Equal(Tile.Color.Red, morph.message.color);
-			Assert.Contains(board.FindMatches(), match => match.slots.Contains(board.SlotAt(1, 2)));
-			Program.BoardController().Resolve();
+			// Red a frame after the swap, the morph's match with the reds below it clears without another swap.
 			Assert.Null(Property<TilePrimaryPropertyMorph>(board, 1, 2));
+			Assert.Empty(board.FindMatches());
 		}
 
 		[Fact]

@@ -1,7 +1,8 @@
 // The level scene as the engine builds it: the camera, the board controller, the background, the
 // board root and the energy manager, each with the tag AppGameController's Awake finds it by, and
 // the game controller with its puzzle game and the Animator of the level's phases. Then a small
-// level from level data it holds is set up and played.
+// level from level data it holds is opened from its node on the world map and played, and the
+// map is shown again.
 using System;
 using System.Collections.Generic;
 using Belsavel.Core;
@@ -10,6 +11,7 @@ using Belsavel.Core.Protobuf;
 using System.IO;
 using Belsavel.Energy;
 using Belsavel.Game;
+using Belsavel.Game.UI;
 using Belsavel.Levels;
 using UnityEngine;
 
@@ -116,6 +118,7 @@ public static partial class Program
 			for (int count = 0; count <= 3; count++) materials.Add(kind + count + "_material");
 		foreach (string name in materials) EngineLoop.RegisterResource(name, () => new Material { name = name });
 		names.AddRange(materials);
+		names.Add("WorldMapLevelNodeRecipe");
 		WriteAssetContent(Path.Combine(Path.GetTempPath(), "belsavel-level-content"), names.ToArray());
 		AssetManager.Instance.InitializeBeforeLogin();
 		var scores = new IntToIntDictionaryMessage(new Dictionary<int, int> { { 1, 10 }, { 2, 20 }, { 3, 30 }, { 4, 50 } });
@@ -123,22 +126,29 @@ public static partial class Program
 	}
 
 	/// <summary>
-	/// Loads the level scene with the player's data (5 energy) and the app constants, and sets the
-	/// level up; returns once the level is being played.
+	/// With the player's data (5 energy), the app constants and the level in the game context,
+	/// shows the world map with the level's node and taps it, as the player does; returns once the
+	/// level is being played.
 	/// </summary>
 	public static AppGameController StartLevel(AppLevelDataMessage levelData, AppUserInfoMessage user)
 	{
 		RegisterLevelScene();
-		Application.LoadLevel(ApplicationController.GameSceneName);
+		RegisterViewPrefabs();
 		AppConstants.Instance.propertyName = "appConstants";
-		GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "UserInfo", user }, { "appConstants", LevelConstants() } });
+		AppLevelDataDictionary.Instance.propertyName = "Levels";
+		var levels = new AppLevelDataDictionaryMessage();
+		levels.data[levelData.levelData.levelId] = levelData;
+		GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "UserInfo", user }, { "appConstants", LevelConstants() }, { "Levels", levels } });
 		PuzzleLevelProgressDictionary.Instance.propertyName = "UserInfo";
 		PuzzleLevelProgressDictionary.Instance.LevelProgressFactory = new AppLevelProgressFactory();
-		AppGameController controller = AppGameController.Instance;
-		controller.SetupForLevel(levelData);
-		controller.StartCoroutine(controller.LoadingCompleted(0f));
-		EngineLoop.RunUntil(controller.IsPlaying, 100);
-		return controller;
+		var map = new GameObject("WorldMap").AddComponent<WorldMapController>();
+		var node = new GameObject("Node" + levelData.levelData.levelId);
+		node.transform.SetParent(map.transform, false);
+		LevelNodeController.Present(new LevelNodeController(levelData.levelData.levelId, node, map));
+		EngineLoop.RunFrame();
+		node.GetComponentInChildren<LevelNodeView>().NodePressed();
+		EngineLoop.RunUntil(() => AppGameController.IsInstantiated() && AppGameController.Instance.IsPlaying(), 100);
+		return AppGameController.Instance;
 	}
 
 	/// <summary>The level scene's board controller, found by its tag.</summary>
@@ -166,10 +176,12 @@ public static partial class Program
 		EngineLoop.Reset();
 		AppUserInfoMessage user = NewPlayer();
 		AppGameController controller = StartLevel(SmallLevel(2, 3), user);
-		Console.WriteLine("Level 1 playing with " + controller.MovesLeft() + " moves; energy " + user.userInfo.energy + ".");
+		Console.WriteLine("Level 1 opened from its map node, playing with " + controller.MovesLeft() + " moves; energy " + user.userInfo.energy + ".");
 		Console.WriteLine("Swap of two non-matching tiles accepted: " + Swap(3, 0, 3, 1) + ".");
 		Console.WriteLine("Swap lining up three red accepted: " + Swap(0, 1, 1, 1) + ".");
-		Console.WriteLine("Won: " + controller.PuzzleGame.GameWon + ", stars " + user.puzzleUserInfo.levelProgress[1].LevelProgress.stars + ", energy " + user.userInfo.energy + ".");
+		Console.WriteLine("Won: " + controller.PuzzleGame.GameWon + ", score " + controller.PuzzleGame.ScoreCalculator.Score + " with the end-game bonus for the move left, stars " + user.puzzleUserInfo.levelProgress[1].LevelProgress.stars + ", energy " + user.userInfo.energy + ".");
+		GameObject.Find("LevelCompletionNewLevel").GetComponent<Belsavel.UI.Popup>().Close();
+		Console.WriteLine("Level completion closed: back on the map, level 1's node " + UnityEngine.Object.FindObjectOfType<LevelNodeView>().GetComponent<UnityEngine.UI.Image>().sprite.name + ".");
 
 		EngineLoop.Reset();
 		user = NewPlayer();
@@ -178,6 +190,6 @@ public static partial class Program
 		Console.WriteLine("Out of moves without the goal: " + (StateMachineUtils.IsCurrentState(controller.GetComponent<Animator>(), AppGameStateUpsell.stateName) ? "extra moves offered" : "?") + ".");
 		controller.LoseLevel();
 		EngineLoop.RunFrames(2);
-		Console.WriteLine("Declined: lost, energy " + user.userInfo.energy + ".");
+		Console.WriteLine("Declined: lost, energy " + user.userInfo.energy + "; back on the map: " + !controller.gameObject.activeSelf + ".");
 	}
 }

@@ -1,10 +1,12 @@
 /*
  * Runs the rules of the board of a puzzle level. A swap the game controller allows is resolved
  * at once: matching runs are cleared (each tile's property decides through UpdateWithMatch and
- * CanBeRemoved), properties beside a match react to it, a removed special blasts its slots, water
- * at a drop target leaves the board, tiles fall and the top refills, until no match is left. The
- * turn then ends for gophers and popcorn. What was removed is reported to the game controller,
- * and the level's counts and animations collect in levelState.
+ * CanBeRemoved) and a match of four or more leaves a special in its place, properties beside a
+ * match react to it, a removed special blasts its slots, water at a drop target leaves the
+ * board, tiles fall and the top refills, until no match is left. The turn then ends for gophers
+ * and popcorn. Matches that appear later, once the board has settled, are resolved too. What was
+ * removed is reported to the game controller, and the level's counts and animations collect in
+ * levelState.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -146,9 +148,17 @@ namespace Belsavel.Game
             }
             GameController.UpdateMovesMade();
             _spreadableBrokenThisTurn = false;
+            foreach (TileSlot slot in Board.AllSlots())
+            {
+                TilePrimaryPropertyGopher gopher = slot.HasTile() ? slot.TileObject.PrimaryProperty as TilePrimaryPropertyGopher : null;
+                if (gopher != null)
+                {
+                    gopher.hasMovedThisTurn = false;
+                }
+            }
             TypeDestroyerSwap(first, second);
             TypeDestroyerSwap(second, first);
-            Resolve();
+            Resolve(first, second);
             EndTurn();
             return true;
         }
@@ -166,17 +176,31 @@ namespace Belsavel.Game
         }
 
         /// <summary>
-        /// Clears matches, lets tiles fall and refills until the board holds no match.
+        /// A match that appears once the board has settled (a morph takes the colour of the match
+        /// beside it a frame later) is resolved without another swap.
         /// </summary>
-        public void Resolve()
+        void Update()
+        {
+            if (inGame && IsIdle() && Board.FindMatches().Count > 0)
+            {
+                Resolve();
+            }
+        }
+
+        /// <summary>
+        /// Clears matches, lets tiles fall and refills until the board holds no match. A special
+        /// is made at the swapped slot in a match, or else at the match's first slot.
+        /// </summary>
+        public void Resolve(params TileSlot[] swapped)
         {
             List<MatchedTiles> matches = Board.FindMatches();
             while (true)
             {
                 foreach (MatchedTiles match in matches)
                 {
-                    ClearMatch(match);
+                    ClearMatch(match, System.Array.Find(swapped, match.slots.Contains) ?? match.slots[0]);
                 }
+                swapped = new TileSlot[0];
                 GameController.ProcessPendingTileRemovals();
                 Fall();
                 matches = Board.FindMatches();
@@ -187,9 +211,11 @@ namespace Belsavel.Game
             }
         }
 
-        void ClearMatch(MatchedTiles match)
+        void ClearMatch(MatchedTiles match, TileSlot specialSlot)
         {
             GameController.AddMatchedTilesToBoardLevelState(match);
+            SpecialTileType specialType = SpecialTypeFor(match);
+            Tile kept = specialType != SpecialTileType.None && GameController.CanCreateSpecialTile(specialType) && specialSlot.HasTile() && specialSlot.TileObject.PrimaryProperty is TilePrimaryPropertyNormal ? specialSlot.TileObject : null;
             HashSet<TileSlot> neighbours = new HashSet<TileSlot>();
             foreach (TileSlot slot in match.slots)
             {
@@ -203,7 +229,19 @@ namespace Belsavel.Game
             }
             foreach (TileSlot slot in match.slots)
             {
-                HitTile(slot, match, false);
+                if (slot.TileObject != kept)
+                {
+                    HitTile(slot, match, false);
+                }
+            }
+            if (kept != null)
+            {
+                TilePrimaryPropertySpecial special = new TilePrimaryPropertySpecial();
+                special.SetupWithMessage(new TilePrimaryPropertySpecialMessage() { tileColor = match.color, specialType = specialType });
+                ITilePrimaryProperty previous = kept.PrimaryProperty;
+                kept.PrimaryProperty = special;
+                kept.TileColor = specialType == SpecialTileType.TypeDestroyer ? Tile.Color.None : match.color;
+                special.SetupGameObject(kept, previous);
             }
             foreach (TileSlot neighbour in neighbours)
             {
@@ -218,6 +256,34 @@ namespace Belsavel.Game
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Five or more in a line make a type destroyer, crossing lines (an L or a T) a cross
+        /// blaster, four in a row a column blaster and four in a column a row blaster.
+        /// </summary>
+        static SpecialTileType SpecialTypeFor(MatchedTiles match)
+        {
+            HashSet<int> rows = new HashSet<int>();
+            HashSet<int> columns = new HashSet<int>();
+            foreach (TileSlot slot in match.slots)
+            {
+                rows.Add(slot.row);
+                columns.Add(slot.column);
+            }
+            if (rows.Count > 1 && columns.Count > 1)
+            {
+                return SpecialTileType.CrossBlaster;
+            }
+            if (match.slots.Count >= 5)
+            {
+                return SpecialTileType.TypeDestroyer;
+            }
+            if (match.slots.Count == 4)
+            {
+                return rows.Count == 1 ? SpecialTileType.ColumnBlaster : SpecialTileType.RowBlaster;
+            }
+            return SpecialTileType.None;
         }
 
         void HitTile(TileSlot slot, MatchedTiles match, bool blast)
@@ -284,10 +350,12 @@ namespace Belsavel.Game
 
         /// <summary>
         /// Tiles that can fall drop into empty slots below them, new plain tiles enter at the top,
-        /// and water resting on a drop target leaves the board; repeated until nothing moves.
+        /// and water resting on a drop target leaves the board; repeated until nothing moves. Then
+        /// the tiles that fell land.
         /// </summary>
         void Fall()
         {
+            HashSet<Tile> fallen = new HashSet<Tile>();
             bool moved = true;
             while (moved)
             {
@@ -302,6 +370,7 @@ namespace Belsavel.Game
                         {
                             Tile tile = slot.TileObject;
                             tile.PrimaryProperty.StartFall();
+                            fallen.Add(tile);
                             slot.TileObject = null;
                             below.SetTile(tile);
                             moved = true;
@@ -330,7 +399,7 @@ namespace Belsavel.Game
             }
             foreach (TileSlot slot in Board.AllSlots())
             {
-                if (slot.HasTile())
+                if (slot.HasTile() && fallen.Contains(slot.TileObject))
                 {
                     slot.TileObject.PrimaryProperty.EndFall();
                 }

@@ -1,5 +1,5 @@
 /*
- * The level is lost: the attempt is recorded for the player.
+ * The level is lost: the attempt is recorded for the player, and the map is shown again.
  */
 using UnityEngine;
 
@@ -12,6 +12,7 @@ namespace Belsavel.Game
         public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
             gameController.UpdateUserAfterGame(false);
+            ApplicationController.Instance.TransitionToMap();
         }
     }
 }

@@ -1,6 +1,7 @@
 /*
- * Play. Once the board is idle and nothing flies to a recipe, a reached goal wins the level,
- * no moves left opens the upsell, and a forced loss (moves set below zero) loses it.
+ * Play. Once the board is idle and nothing flies to a recipe, a reached goal wins the level
+ * (after the board's end-game bonus has scored the moves left, unless it is disabled), no moves
+ * left opens the upsell, and a forced loss (moves set below zero) loses it.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,6 +21,10 @@ namespace Belsavel.Game
             }
             if (gameController.ReachedGoal())
             {
+                if (!gameController.endGameBonusStarted && !gameController.EndGameBonusDisabled())
+                {
+                    StateMachineUtils.TransitionToState(GameObject.FindGameObjectWithTag("BoardController").GetComponent<Animator>(), AppBoardStateEndGameBonus.stateName);
+                }
                 bool wonNewLevel = !gameController.HasCompletedLevel(game.levelData.LevelData.levelId);
                 bool newHighScore = gameController.IsNewHighScore();
                 gameController.WinGame();

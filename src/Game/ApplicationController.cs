@@ -1,9 +1,12 @@
 /*
- * Moves the application between its scenes; TransitionToGame loads the puzzle scene for a level.
- * OnApplicationDidEnterMap tells the map's views that the map is shown again. RotationAvailable
- * says whether the device lets the game turn with it.
+ * Moves the application between the map and the puzzle scene. TransitionToGame loads the puzzle
+ * scene over the map the first time (later it is shown again) and, once it is loaded, sets up
+ * the stored level from the levels the game context holds and starts it. TransitionToMap hides
+ * the level again; OnApplicationDidEnterMap then tells the map's views that the map is shown
+ * again. RotationAvailable says whether the device lets the game turn with it.
  */
 using System;
+using System.Collections;
 using UnityEngine;
 using Belsavel.Core;
 
@@ -20,7 +23,31 @@ namespace Belsavel.Game
         {
             this.levelId = levelId;
             this.worldId = worldId;
-            Application.LoadLevel(GameSceneName);
+            if (!AppGameController.IsInstantiated())
+            {
+                Application.LoadLevelAdditive(GameSceneName);
+            }
+            StartCoroutine(StartLevel());
+        }
+
+        IEnumerator StartLevel()
+        {
+            // The engine finishes loading a scene at the end of the frame.
+            yield return null;
+            AppGameController game = AppGameController.Instance;
+            if (!game.gameObject.activeSelf)
+            {
+                game.SetActive(true);
+            }
+            game.JumpToEntryState();
+            game.SetupForLevel(AppLevelDataDictionary.Instance[levelId]);
+            game.StartCoroutine(game.LoadingCompleted(0f));
+        }
+
+        public void TransitionToMap()
+        {
+            AppGameController.Instance.SetActive(false);
+            OnApplicationDidEnterMap();
         }
 
         public bool RotationAvailable

@@ -1,6 +1,6 @@
 /*
  * The end-of-level screen after a win: the score, whether the level or the high score is new,
- * and the babies the player got.
+ * and the babies the player got. Closing it returns to the map.
  */
 using System.Collections.Generic;
 using Belsavel.UI;
@@ -20,6 +20,7 @@ namespace Belsavel.Game
         {
             ViewManagerRegistry.MainViewManager.Create<Popup>(wonNewLevel ? "LevelCompletionNewLevel" : "LevelCompletion", delegate(Popup popup)
             {
+                popup.OnClosed += ApplicationController.Instance.TransitionToMap;
                 popup.Show();
             });
         }
