@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
@@ -14,8 +15,9 @@ namespace Belsavel.Tests
 	public class CraftingTests
 	{
 		/// <summary>
-		/// A board with cell 5, craft 1 (two of item 10 and 30 cash for item 40, which stays on the
-		/// board, after 60 seconds) and craft 2 (costing 500 cash), three of item 10 stored.
+		/// A board with cell 5, craft 1 (two of item 10 and 30 cash for two of item 40, which stays
+		/// on the board, after 60 seconds), craft 2 (costing 500 cash) and craft 8 (three of item 83,
+		/// which goes to storage, after 300 seconds or for 5 favor), three of item 10 stored.
 		/// </summary>
 		static CellMessage StartBoard(int cash, int favor)
 		{
@@ -28,12 +30,14 @@ namespace Belsavel.Tests
 			models.AddComponent<CellBoardItemList>().propertyName = "Items";
 			var cell = new CellMessage { cellId = 5, itemId = 30 };
 			var crafts = new CraftDictionaryMessage();
-			crafts.data[1] = new CraftMessage { craftId = 1, product = new CraftProductMessage { itemId = 40, quantity = 1 }, parts = { new CraftPartMessage { itemId = 10, quantity = 2 } }, maturity = 60, fertilizeCost = 5, cost = 30 };
+			crafts.data[1] = new CraftMessage { craftId = 1, product = new CraftProductMessage { itemId = 40, quantity = 2 }, parts = { new CraftPartMessage { itemId = 10, quantity = 2 } }, maturity = 60, fertilizeCost = 5, cost = 30 };
 			crafts.data[2] = new CraftMessage { craftId = 2, product = new CraftProductMessage { itemId = 40 }, cost = 500 };
+			crafts.data[8] = new CraftMessage { craftId = 8, product = new CraftProductMessage { itemId = 83, quantity = 3 }, maturity = 300, fertilizeCost = 5 };
 			var storage = new BoardStorageMessage();
 			storage.data[10] = 3;
 			var items = new ItemDictionaryMessage();
 			items.data[40] = new ItemMessage { itemId = 40, cellBoardItem = new CellBoardItemMessage { onBoard = true } };
+			items.data[83] = new ItemMessage { itemId = 83, cellBoardItem = new CellBoardItemMessage() };
 			GameContextController.Instance.UpdateGameContext(new Dictionary<string, object>
 			{
 				{ "UserInfo", new AppUserInfoMessage { userInfo = new UserInfoMessage { level = 1, cash = cash, favorAmount = favor } } },
@@ -85,8 +89,30 @@ namespace Belsavel.Tests
 			Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("ReadyToCollect"));
 			craftCell.Select();
 			EngineLoop.RunFrames(2);
-			Assert.Equal(1, BoardStorageManager.Instance.GetNumberInStorage(40));
+			Assert.Equal(2, BoardStorageManager.Instance.GetNumberInStorage(40));
 			Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+		}
+
+		[Fact]
+		public void OnlyARunningCraftIsSpedUpAndIsThenHarvestedAtOnceIntoStorage()
+		{
+			CellMessage cell = StartBoard(100, 10);
+			Animator animator = CraftCell(out CraftCellBehaviour craftCell);
+			var model = new CraftModel(5);
+			Assert.True(model.StartCraft(8));
+			cell.startTime -= 300;
+			Assert.False(model.Fertilize());
+			cell.startTime += 300;
+			Assert.True(model.Fertilize());
+			Assert.False(model.Fertilize());
+			Assert.Equal(5, UserInfo.Instance.FavorAmount);
+			EngineLoop.RunFrames(3);
+			Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("ReadyToHarvest"));
+			craftCell.Select();
+			Assert.Equal(3, BoardStorageManager.Instance.GetNumberInStorage(83));
+			Assert.Equal(0, cell.secondaryItemId);
+			Assert.Equal(new[] { typeof(StartCraftChangeEventMessage), typeof(FertilizeCraftChangeEventMessage), typeof(HarvestCraftChangeEventMessage) },
+				ChangeEventController.Instance.PendingChangeEvents.Select(changeEvent => changeEvent.GetType()));
 		}
 
 		[Fact]
@@ -116,7 +142,7 @@ namespace Belsavel.Tests
 			crafts.data[3] = new CraftMessage { craftId = 3, minLevel = 2 };
 			crafts.data[9] = new CraftMessage { craftId = 9, minVisibleLevel = 4 };
 			crafts.data[1] = new CraftMessage { craftId = 1, minLevel = 1 };
-			Assert.Equal(2, VisibleCraftList.Instance.Crafts.Count);
+			Assert.Equal(3, VisibleCraftList.Instance.Crafts.Count);
 			GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "Crafts", crafts } });
 			Assert.Equal(new[] { 1, 3, 5 }, VisibleCraftList.Instance.Crafts.ConvertAll(craft => craft.craftId));
 		}

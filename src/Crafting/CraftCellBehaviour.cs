@@ -17,6 +17,7 @@ namespace Belsavel.Crafting
 		public event Action OnSelected = () => {};
 
 		Animator _animator;
+		int _productQuantity;
 
 		void Awake()
 		{
@@ -44,7 +45,8 @@ namespace Belsavel.Crafting
 
 		public int CraftTimeRemaining
 		{
-			get { return new CraftModel(cellId).CraftTimeRemaining; }
+			// A fertilized craft is sped up, so it is ready at once.
+			get { return SharedBoard.Instance.GetCellById(cellId).BaseCell.IsFertilized() ? 0 : new CraftModel(cellId).CraftTimeRemaining; }
 		}
 
 		public void Select()
@@ -54,17 +56,19 @@ namespace Belsavel.Crafting
 
 		public void HarvestCraft()
 		{
+			int craftId = SharedBoard.Instance.GetCellById(cellId).BaseCell.craftId;
 			if (new HarvestCraftModel(cellId).HarvestCraft())
 			{
+				_productQuantity = CraftList.Instance[craftId].BaseCraft.product.quantity;
 				_animator.SetTrigger("Harvested");
 			}
 		}
 
-		/// <summary>Moves the product waiting on the cell into storage.</summary>
+		/// <summary>Moves the product waiting on the cell into storage, as many as the harvested craft makes.</summary>
 		public void CollectCraft()
 		{
 			CellMessage cell = SharedBoard.Instance.GetCellById(cellId).BaseCell;
-			BoardStorageManager.Instance.StoreBoardItem(cell.secondaryItemId, 1, true, false);
+			BoardStorageManager.Instance.StoreBoardItem(cell.secondaryItemId, _productQuantity, true, false);
 			cell.secondaryItemId = 0;
 			_animator.SetTrigger("Collected");
 		}

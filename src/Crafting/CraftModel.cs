@@ -169,7 +169,8 @@ namespace Belsavel.Crafting
 
 		/// <summary>
 		/// Needs a ready cell with a running craft (positive craftId and startTime), no pending
-		/// secondary item, and a craft id found in the list.
+		/// secondary item, and a craft id found in the list that is not yet fertilized, has a
+		/// fertilize cost and still has time left.
 		/// </summary>
 		protected virtual bool CanCellBeFertilized()
 		{
@@ -198,7 +199,7 @@ namespace Belsavel.Crafting
 			if(!GameContextModel<CraftDictionaryMessage, CraftList>.Instance.ContainsKey(_cellMessage.BaseCell.craftId)) { return false; }
 			var craftMessage = GameContextModel<CraftDictionaryMessage, CraftList>.Instance[_cellMessage.BaseCell.craftId];
 
-			if (!_cellMessage.BaseCell.IsFertilized() && craftMessage.BaseCraft.fertilizeCost > 0 && CraftTimeRemaining > 0)
+			if (_cellMessage.BaseCell.IsFertilized() || craftMessage.BaseCraft.fertilizeCost <= 0 || CraftTimeRemaining <= 0)
 			{
 				return false;
 			}

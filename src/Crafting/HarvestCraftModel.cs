@@ -2,8 +2,9 @@
  * Harvests a finished craft from one board cell. HarvestCraft checks the craft id and the cell
  * state, queues a change event with the product item id and notifies listeners. It then clears the
  * craft from the cell and parks the product id in secondaryItemId, which blocks new crafts until
- * cleared, and StoreProductIfNecessary looks up the product item. A failed check records -1 for
- * ErrorCode, which otherwise starts at 0.
+ * cleared, and StoreProductIfNecessary moves a product that is not an on-board item, with its
+ * quantity, into the board storage at once. A failed check records -1 for ErrorCode, which
+ * otherwise starts at 0.
  */
 using Belsavel.CellBoard;
 using Belsavel.Core;
@@ -119,7 +120,7 @@ namespace Belsavel.Crafting
 
 
 			// Some crafts are stuck until the user acts.
-			StoreProductIfNecessary();
+			StoreProductIfNecessary(harvestCraftModel.BaseCraft.product.quantity);
 			return true;
 		}
 
@@ -128,7 +129,7 @@ namespace Belsavel.Crafting
 			return _errorCode;
 		}
 
-		protected virtual void StoreProductIfNecessary()
+		protected virtual void StoreProductIfNecessary(int quantity)
 		{
 			// HarvestCraft has already cleared craftId and parked the product id here.
 			var productItemId = _cellMessage.BaseCell.secondaryItemId;
@@ -144,7 +145,8 @@ namespace Belsavel.Crafting
 
 			_cellMessage.BaseCell.secondaryItemId = 0;
 
-			throw new System.NotImplementedException("Missing Storing the item and sending a change event.");
+			// The harvest change event queued above already tells the server of this product.
+			BoardStorageManager.Instance.StoreBoardItem(productItemId, quantity, true, false);
 		}
 
 		#endregion
