@@ -1,11 +1,14 @@
 using System.Collections.Generic;
+using System.Linq;
 using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.AppConstants;
+using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Game;
 using Belsavel.Items;
 using Belsavel.OrderBoard;
+using Belsavel.OrderBoard.ChangeEvents;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +70,8 @@ namespace Belsavel.Tests
 			Assert.Null(manager.GetActiveOrder("a"));
 			Assert.Same(next, manager.GetActiveOrder("b"));
 			Assert.Null(manager.GetBufferedOrder("b"));
+			var completed = Assert.IsType<OrderBoardCompleteOrderChangeEventMessage>(Assert.Single(ChangeEventController.Instance.PendingChangeEvents));
+			Assert.Equal(("a", "b"), (completed.hash, completed.nextTicketId));
 		}
 
 		[Fact]
@@ -91,6 +96,8 @@ namespace Belsavel.Tests
 			Assert.Equal(2, UserInfo.Instance.FavorAmount);
 			BoardStorageManager.Instance.StoreBoardItem(10, 2, false, false);
 			Assert.True(manager.Deliver("b", null));
+			Assert.Equal(new[] { typeof(OrderBoardDiscardTicketChangeEventMessage), typeof(SpeedUpOrderBoardCooldownChangeEventMessage), typeof(OrderBoardCompletePartialOrderChangeEventMessage) },
+				ChangeEventController.Instance.PendingChangeEvents.Select(changeEvent => changeEvent.GetType()));
 		}
 	}
 }

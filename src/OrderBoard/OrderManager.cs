@@ -4,8 +4,9 @@
  * subclass loads its systems, and each system is then linked to the manager so it can add
  * completion checks and delivery hooks. Check methods decide whether an order can be delivered,
  * completed, sped up or finished by buying items. The matching action methods repeat the check,
- * change storage or currency, then call the caller's callback. Completing an order activates a
- * buffered order and removes the completed one.
+ * change storage or currency, then call the caller's callback; completing, discarding, speeding up
+ * and buying items also queue their change event, with the board id as the slot. Completing an
+ * order activates a buffered order and removes the completed one.
  */
 using System;
 using System.Collections.Generic;
@@ -16,6 +17,8 @@ using Belsavel.Core;
 using Belsavel.Core.Events;
 using Belsavel.Core.API;
 using Belsavel.Core.Protobuf;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.OrderBoard.ChangeEvents;
 using Belsavel.Cellshock.CellTest;
 using Belsavel.Currency;
 using Belsavel.CellBoard;
@@ -338,6 +341,13 @@ namespace Belsavel.OrderBoard
 
           BoardStorageManager.Instance.StoreBoardItem ( itemQuantity );
         }
+        var completeMessage = new OrderBoardCompleteOrderChangeEventMessage ();
+        completeMessage.Initialize ( SharedBoard.Instance.BoardId, nextOrderHash, new Dictionary<int, int> (), order.BaseOrder.hash );
+        ChangeEventController.Instance.AddChangeEvent ( completeMessage );
+      }
+      else
+      {
+        ChangeEventController.Instance.AddChangeEvent ( new OrderBoardDiscardTicketChangeEventMessage ( SharedBoard.Instance.BoardId, nextOrderHash ) );
       }
       
       // The next order is taken from the buffer even when discarding. A hash that matches nothing
@@ -375,6 +385,7 @@ namespace Belsavel.OrderBoard
       int favorCost = GetFavorCostToSpeedUpCooldownOnOrder ( order, time  );
 
       CurrencyManager.Instance.SpendCurrency ( favorCost, CurrencyType.FAVORPOINTS );
+      ChangeEventController.Instance.AddChangeEvent ( new SpeedUpOrderBoardCooldownChangeEventMessage ( SharedBoard.Instance.BoardId, favorCost ) );
       // With a zero cooldown, assignedTime alone is the ready time, so CanDeliverOrder passes at
       // once.
       order.BaseOrder.cooldownDurationSeconds = 0;
@@ -398,6 +409,10 @@ namespace Belsavel.OrderBoard
       int favorCost = GetPartialCompleteFavorCost ( order );
 
       CurrencyManager.Instance.SpendCurrency ( favorCost, CurrencyType.FAVORPOINTS );
+      // No next order is known here, so the partial completion names none.
+      var partialMessage = new OrderBoardCompletePartialOrderChangeEventMessage ();
+      partialMessage.Initialize ( SharedBoard.Instance.BoardId, null, favorCost, new Dictionary<int, int> (), order.BaseOrder.hash );
+      ChangeEventController.Instance.AddChangeEvent ( partialMessage );
 
       for ( int i = 0; i < order.BaseOrder.ItemRequirements.Length; i++)
       {
