@@ -169,9 +169,7 @@ namespace Belsavel.Social {
     
 
     public void OnGiftsAccepted(int numRequests) {
-      // Stores numRequests as the accepted count, while the other three On methods add numRequests
-      // to their counts.
-      _giftAcceptModel.CurrentAmount = numRequests;
+      _giftAcceptModel.CurrentAmount += numRequests;
       DebugCurrentState();
     }
 
