@@ -26,7 +26,6 @@ namespace Belsavel.Tests
             BoardStorageManager.Instance.propertyName = "Storage";
             Belsavel.Core.AppConstants.SharedConstants.Instance.propertyName = "appConstants";
             holder.SetActive(true);
-            manager.InitGameContextModel(GameContextController.Instance);
             GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> {
                 { "userInfo", new UserInfoHolder { UserInfo = new UserInfoMessage { id = 7, level = 3 } } },
                 { "LootDrop", new LootDropListMessage { values = drops } },

@@ -3,9 +3,9 @@
  * each pool weighs its drops and picks one from a hash of a caller-supplied string and the user
  * id. A drop may name another pool instead of an item, and selection follows that chain to its
  * end. Per-drop roll counters, kept in a user-scoped model, force a drop once it has missed often
- * enough, and they are updated after each successful pick. InitGameContextModel must run before
- * selection or the update handler do anything, because it creates the three lists the rest of the
- * class reads.
+ * enough, and they are updated after each successful pick. Awake registers the manager with the
+ * game context controller, whose RegisterModel runs InitGameContextModel; that creates the three
+ * lists the rest of the class reads.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -173,6 +173,7 @@ namespace Belsavel.Loot
         {
             lootDropHandlerFactory = (ILootDropHandlerFactory)Activator.CreateInstance(lootDropHandlerFactoryType.Type);
             GameContextController.OnGameContextUpdated += HandleOnGameContextUpdated; // register events to update lootDropList and loot tables
+            GameContextController.Instance.RegisterModel(this);
         }
 
         protected override void OnDestroy()
