@@ -51,14 +51,20 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
-		public void FacebookLinkSendsTokenAndFriendsWhoPlayAndLogoutUnlinks()
+		public void FacebookLinkSendsTokenKeptAppRequestsAndFriendsWhoPlayAndLogoutUnlinks()
 		{
 			using (GameServer server = StartLoginScene())
 			{
 				Program.LogIn();
+				string[] requestIds = null;
+				FBLoginLinker.FBLoginEventCallback linked = ids => requestIds = ids;
+				FBLoginLinker.OnServerFBLoginSuccess += linked;
 				Program.LinkFacebook();
+				FBLoginLinker.OnServerFBLoginSuccess -= linked;
 				Assert.Equal("42", server.LinkedFbuid);
 				Assert.Equal("token-42", server.AccessToken);
+				Assert.Equal("{\"900\":{\"id\":\"900\",\"from\":\"7\"}}", server.AppRequests);
+				Assert.Equal(new[] { "\"900\"" }, requestIds);
 				Assert.Equal("{\"7\":{\"displayName\": \"Ana\"}}", server.GameFriends);
 				ProfileEvents.OnLogoutFinished(Provider.FACEBOOK);
 				EngineLoop.RunFrames(2);

@@ -84,14 +84,14 @@ public static partial class Program
 
 	/// <summary>
 	/// The player's Facebook account as the Facebook and Soomla stand-ins hold it: a token, two
-	/// friends of whom one plays, and a pending app request. The finished Soomla login starts the
-	/// linker.
+	/// friends of whom one plays, and two pending app requests, one without a sender (which the
+	/// linker leaves out). The finished Soomla login starts the linker.
 	/// </summary>
 	public static void LinkFacebook()
 	{
 		AccessToken.CurrentAccessToken = new AccessToken { TokenString = "token-42", UserId = "42" };
 		FB.Graph["/me/friends"] = "{\"data\":[{\"id\":\"7\",\"name\":\"Ana\",\"installed\":true},{\"id\":\"8\",\"name\":\"Ben\"}]}";
-		FB.Graph["/me/apprequests"] = "{\"data\":[{\"id\":\"900\",\"from\":{\"id\":\"7\",\"name\":\"Ana\"}}]}";
+		FB.Graph["/me/apprequests"] = "{\"data\":[{\"id\":\"900\",\"from\":{\"id\":\"7\",\"name\":\"Ana\"}},{\"id\":\"901\"}]}";
 		ProfileEvents.OnLoginFinished(new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "42", Username = "Player" }, "");
 		EngineLoop.RunFrames(5);
 	}
@@ -103,7 +103,7 @@ public static partial class Program
 			Application.LoadLevel("LoginScene");
 			Console.WriteLine("Logged in: " + LogIn() + ", system data version " + Belsavel.Core.GameContext.SystemDataVersion.Instance.SDV + ".");
 			LinkFacebook();
-			Console.WriteLine("Facebook linked as " + server.LinkedFbuid + "; friends who play: " + server.GameFriends + ".");
+			Console.WriteLine("Facebook linked as " + server.LinkedFbuid + "; friends who play: " + server.GameFriends + "; app requests: " + server.AppRequests + ".");
 			ProfileEvents.OnLogoutFinished(Provider.FACEBOOK);
 			EngineLoop.RunFrames(2);
 			Console.WriteLine("Facebook unlinked: " + (server.LinkedFbuid == null) + ".");

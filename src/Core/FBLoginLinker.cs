@@ -89,7 +89,9 @@ namespace Belsavel.Core
                 }
             }
 
-            allAppRequestsJson += "}";
+            // A left-out request leaves a trailing comma and an unused id slot; both are dropped.
+            allAppRequestsJson = allAppRequestsJson.TrimEnd(',') + "}";
+            System.Array.Resize(ref _appRequestIds, i);
 
             _appRequests = WWW.EscapeURL(allAppRequestsJson);
 

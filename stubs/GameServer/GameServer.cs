@@ -2,11 +2,11 @@
 // (localhost) that receives the serialized requests StormAPI posts to <Address><request name> and
 // answers them for one player. Login checks the device's checksum, refuses a banned device with
 // "banned" and hands out the player's user info and the server's system data version; the Facebook
-// requests link and unlink the account and keep the friends who play; change events are counted, or
-// refused as out of sync when the client asks for it; the debug requests raise the data version and
-// unlock all levels; the order-board ticket request gets the server's ticket list; while a
-// maintenance notice is set every request gets the maintenance error with that notice; an unknown
-// request gets an error.
+// requests link and unlink the account and keep the player's app requests and the friends who
+// play; change events are counted, or refused as out of sync when the client asks for it; the
+// debug requests raise the data version and unlock all levels; the order-board ticket request
+// gets the server's ticket list; while a maintenance notice is set every request gets the
+// maintenance error with that notice; an unknown request gets an error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +35,7 @@ namespace StandIns
 		public MandatoryNoticeMessage MaintenanceNotice;
 		public string LinkedFbuid;
 		public string AccessToken;
+		public string AppRequests;
 		public string GameFriends;
 		public int ReceivedChangeEvents;
 		public bool AllLevelsUnlocked;
@@ -102,6 +103,7 @@ namespace StandIns
 					FacebookLoginMessage facebookLogin = ProtobufMessage.Deserialize<FacebookLoginMessage>(request);
 					LinkedFbuid = facebookLogin.fbuid;
 					AccessToken = EncryptRijndael.DecryptString(facebookLogin.accessToken);
+					AppRequests = WebUtility.UrlDecode(facebookLogin.appRequests);
 					return new ResponseMessage();
 				case "facebookLogout":
 					LinkedFbuid = null;
