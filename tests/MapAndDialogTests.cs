@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using Belsavel.Core;
 using Belsavel.Core.AppConstants;
 using Belsavel.Core.GameContext;
@@ -7,7 +8,9 @@ using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.UI;
 using Belsavel.UI.Snapshotter;
+using Facebook.Unity;
 using Soomla.Profile;
+using StandIns;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -64,6 +67,27 @@ namespace Belsavel.Tests
 			first.NodePressed();
 			Assert.Equal(1, ApplicationController.Instance.levelId);
 			Assert.Equal(ApplicationController.GameSceneName, EngineLoop.LoadedScene);
+		}
+
+		[Fact]
+		public void ProgressAndFriendsTheServerHoldsReachTheMapByLoginAndFriendsUpdate()
+		{
+			StartScreens();
+			WorldMapController map = Program.ShowWorldMap(out LevelNodeController[] nodes, out MapTransitionNode boat);
+			using (GameServer server = Program.LogInFromTheMap())
+			{
+				Image[] stars = map.transform.Find("Node1").GetComponentInChildren<LevelNodeView>().GetComponentsInChildren<Image>();
+				Assert.True(stars[3].enabled);
+				Assert.NotNull(map.transform.Find("Node2/8"));
+				server.Leaderboard.data["7"] = 1;
+				Program.LinkFacebook();
+				AccessToken.CurrentAccessToken = null;
+				Assert.NotNull(map.transform.Find("Node1/7"));
+				Assert.NotNull(map.transform.Find("Node1/me"));
+				Thread.Sleep(1000);
+				Program.LogIn();
+				Assert.Equal(5000, PuzzleLevelProgressDictionary.Instance.HighScoreForLevel(1));
+			}
 		}
 
 		[Fact]

@@ -1,7 +1,7 @@
 // The screens as the engine builds them: the view prefabs (settings dialog, invite dialog, world-map
 // level node) with just the parts their views bind, and a world map with two worlds whose levels
-// come from the game context; then a run of the settings dialog, the level nodes, the boats and the
-// invite dialog.
+// come from the game context; then a run of the settings dialog, the level nodes, the boats, the
+// invite dialog and a login whose progress and friends' leaderboard the level nodes show.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,7 +54,8 @@ public static partial class Program
 
 	/// <summary>
 	/// The map's part of the game context: two worlds starting at levels 1 and 4, the levels 1 to
-	/// 4, and the player's progress with two stars on level 1. Returns the player's data.
+	/// 4, and the player's progress with two stars on level 1, with the model of the friends'
+	/// leaderboard that answers bring. Returns the player's data.
 	/// </summary>
 	public static AppUserInfoMessage StartWorldMap()
 	{
@@ -63,6 +64,7 @@ public static partial class Program
 		models.AddComponent<PuzzleLevelProgressDictionary>().propertyName = "UserInfo";
 		models.AddComponent<Worlds>().propertyName = "Worlds";
 		models.AddComponent<AppLevelDataDictionary>().propertyName = "Levels";
+		models.AddComponent<Leaderboard>().propertyName = "Leaderboard";
 		var user = new AppUserInfoMessage { userInfo = new UserInfoMessage { id = 7, effectsSoundEnabled = true, musicSoundEnabled = true }, puzzleUserInfo = new PuzzleUserInfoMessage() };
 		user.puzzleUserInfo.levelProgress[1] = new AppLevelProgressMessage { levelProgress = new LevelProgressMessage { levelId = 1, stars = 2 } };
 		var levels = new AppLevelDataDictionaryMessage();
@@ -123,5 +125,11 @@ public static partial class Program
 		InviteIntroDialogController.Present(new InviteIntroDialogController(), ViewPresentation.Queued);
 		UnityEngine.Object.FindObjectOfType<InviteIntroDialogView>().OnInviteButtonTapped();
 		Console.WriteLine("Invites sent: " + SoomlaProfile.SentInvites.Count + ".");
+
+		using (StandIns.GameServer server = LogInFromTheMap())
+		{
+			Image[] stars = map.transform.Find("Node1").GetComponentInChildren<LevelNodeView>().GetComponentsInChildren<Image>();
+			Console.WriteLine("After a login the map shows the server's progress, star " + Array.FindLastIndex(stars, star => star.enabled) + " lit on level 1, and friend 8's picture on level 2: " + (map.transform.Find("Node2/8") != null) + ".");
+		}
 	}
 }

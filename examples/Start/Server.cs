@@ -1,10 +1,11 @@
 // The login and connection-error scenes as the engine builds them, and a run of the server jobs
 // against the game server stand-in: login, Facebook link with the friends who play, Facebook
 // unlink, and a maintenance answer that reaches the connection error screen, whose retry returns
-// to the login scene.
+// to the login scene; and a login from the world map, whose answer the map's nodes show.
 using System;
 using System.Threading;
 using Belsavel.Core;
+using Belsavel.Core.GameContext;
 using Belsavel.Core.Initialization;
 using Belsavel.DisplayNotice;
 using Belsavel.DisplayNotice.UI;
@@ -94,6 +95,23 @@ public static partial class Program
 		FB.Graph["/me/apprequests"] = "{\"data\":[{\"id\":\"900\",\"from\":{\"id\":\"7\",\"name\":\"Ana\"}},{\"id\":\"901\"}]}";
 		ProfileEvents.OnLoginFinished(new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "42", Username = "Player" }, "");
 		EngineLoop.RunFrames(5);
+	}
+
+	/// <summary>
+	/// Logs in from the world map to a new game server stand-in that holds the player's progress
+	/// (three stars and 5000 points on level 1) and a leaderboard with friend 8 on level 2; the
+	/// login scene is loaded beside the map's.
+	/// </summary>
+	public static GameServer LogInFromTheMap()
+	{
+		var server = new GameServer();
+		server.UserInfo.puzzleUserInfo.levelProgress[1] = new AppLevelProgressMessage { levelProgress = new LevelProgressMessage { levelId = 1, stars = 3, highScore = 5000 } };
+		server.Leaderboard.data["8"] = 2;
+		ServerAddress = server.Address;
+		RegisterServerScenes();
+		Application.LoadLevelAdditive("LoginScene");
+		LogIn();
+		return server;
 	}
 
 	static void RunServerJobs(GameServer server)

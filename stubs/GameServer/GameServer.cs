@@ -1,12 +1,13 @@
 // Stand-in for the game's server, which is not rebuilt: an HTTP listener on this machine
 // (localhost) that receives the serialized requests StormAPI posts to <Address><request name> and
 // answers them for one player. Login checks the device's checksum, refuses a banned device with
-// "banned" and hands out the player's user info and the server's system data version; the Facebook
-// requests link and unlink the account and keep the player's app requests and the friends who
-// play; change events are counted, or refused as out of sync when the client asks for it; the
-// debug requests raise the data version and unlock all levels; the order-board ticket request
-// gets the server's ticket list; while a maintenance notice is set every request gets the
-// maintenance error with that notice; an unknown request gets an error.
+// "banned" and hands out the player's user info, the friends' leaderboard and the server's system
+// data version; the Facebook requests link and unlink the account and keep the player's app
+// requests and the friends who play, whose update is answered with the leaderboard; change
+// events are counted, or refused as out of sync when the client asks for it; the debug requests
+// raise the data version and unlock all levels; the order-board ticket request gets the server's
+// ticket list; while a maintenance notice is set every request gets the maintenance error with
+// that notice; an unknown request gets an error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,6 +40,7 @@ namespace StandIns
 		public string GameFriends;
 		public int ReceivedChangeEvents;
 		public bool AllLevelsUnlocked;
+		public StringToIntDictionaryMessage Leaderboard = new StringToIntDictionaryMessage();
 		public OrderTicketListMessage OrderTickets = new OrderTicketListMessage { tickets = new List<SingleOrderTicketMessage>() };
 
 		/// <summary>Listens on a free port of this machine.</summary>
@@ -98,6 +100,7 @@ namespace StandIns
 					var loggedIn = new ResponseMessage();
 					loggedIn.gameContext["SystemDataVersion"] = SystemDataVersion;
 					loggedIn.userInfo = UserInfo;
+					loggedIn.leaderboard = Leaderboard;
 					return loggedIn;
 				case "facebookLogin":
 					FacebookLoginMessage facebookLogin = ProtobufMessage.Deserialize<FacebookLoginMessage>(request);
@@ -111,7 +114,7 @@ namespace StandIns
 				case "facebookUpdateGameFriends":
 					if (LinkedFbuid == null) return Error("No Facebook account is linked", 400);
 					GameFriends = WebUtility.UrlDecode(ProtobufMessage.Deserialize<FacebookUpdateGameFriendsMessage>(request).friends);
-					return new ResponseMessage();
+					return new ResponseMessage { leaderboard = Leaderboard };
 				case "submitChangeEvents":
 					SubmitChangeEventsMessage submitted = ProtobufMessage.Deserialize<SubmitChangeEventsMessage>(request);
 					if (submitted.forceSyncError) return Error("Out of sync", 409);

@@ -1,7 +1,8 @@
 /*
  * The game server's answer to one request: an error, or the game context values it updates: text
  * values (such as SystemDataVersion) and model messages by name (the player's UserInfo, the
- * order board's OrderTickets, and DisplayNotices with a maintenance error). A request that got no answer is a connection error.
+ * order board's OrderTickets, the friends' Leaderboard, and DisplayNotices with a maintenance
+ * error). A request that got no answer is a connection error.
  */
 using System.Collections.Generic;
 using ProtoBuf;
@@ -30,6 +31,9 @@ namespace Belsavel.Core.API
 		[ProtoMember(5)]
 		public OrderTicketListMessage orderTickets;
 
+		[ProtoMember(6)]
+		public StringToIntDictionaryMessage leaderboard;
+
 		bool _isConnectionError;
 
 		public ErrorMessage ErrorMessage { get { return errorMessage; } }
@@ -48,6 +52,10 @@ namespace Belsavel.Core.API
 				if (orderTickets != null)
 				{
 					models["OrderTickets"] = orderTickets;
+				}
+				if (leaderboard != null)
+				{
+					models["Leaderboard"] = leaderboard;
 				}
 				if (displayNotices != null)
 				{

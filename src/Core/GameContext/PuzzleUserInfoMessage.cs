@@ -1,6 +1,7 @@
 /*
  * The player's puzzle data: the progress on each level, keyed by level id. The progress messages
- * are of the app's own type (made by the level-progress factory), so they are kept in code only.
+ * are of the app's own type (made by the level-progress factory), so each one is sent with its
+ * concrete type.
  */
 using System;
 using System.Collections.Generic;
@@ -14,6 +15,7 @@ namespace Belsavel.Core.GameContext
 	[ProtoContract]
 	public class PuzzleUserInfoMessage : ProtobufMessage
 	{
+		[ProtoMember(1, DynamicType = true)]
 		public Dictionary<int, ILevelProgressMessage> levelProgress = new Dictionary<int, ILevelProgressMessage>();
 	}
 }
