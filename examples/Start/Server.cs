@@ -1,10 +1,11 @@
 // The login and connection-error scenes as the engine builds them, and a run of the server jobs
 // against the game server stand-in: login, Facebook link with the friends who play, Facebook
 // unlink, and a maintenance answer that reaches the connection error screen, whose retry returns
-// to the login scene.
+// to the login scene; and a login from the world map, whose answer the map's nodes show.
 using System;
 using System.Threading;
 using Belsavel.Core;
+using Belsavel.Core.GameContext;
 using Belsavel.Core.Initialization;
 using Belsavel.DisplayNotice;
 using Belsavel.DisplayNotice.UI;
@@ -84,16 +85,33 @@ public static partial class Program
 
 	/// <summary>
 	/// The player's Facebook account as the Facebook and Soomla stand-ins hold it: a token, two
-	/// friends of whom one plays, and a pending app request. The finished Soomla login starts the
-	/// linker.
+	/// friends of whom one plays, and two pending app requests, one without a sender (which the
+	/// linker leaves out). The finished Soomla login starts the linker.
 	/// </summary>
 	public static void LinkFacebook()
 	{
 		AccessToken.CurrentAccessToken = new AccessToken { TokenString = "token-42", UserId = "42" };
 		FB.Graph["/me/friends"] = "{\"data\":[{\"id\":\"7\",\"name\":\"Ana\",\"installed\":true},{\"id\":\"8\",\"name\":\"Ben\"}]}";
-		FB.Graph["/me/apprequests"] = "{\"data\":[{\"id\":\"900\",\"from\":{\"id\":\"7\",\"name\":\"Ana\"}}]}";
+		FB.Graph["/me/apprequests"] = "{\"data\":[{\"id\":\"900\",\"from\":{\"id\":\"7\",\"name\":\"Ana\"}},{\"id\":\"901\"}]}";
 		ProfileEvents.OnLoginFinished(new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "42", Username = "Player" }, "");
 		EngineLoop.RunFrames(5);
+	}
+
+	/// <summary>
+	/// Logs in from the world map to a new game server stand-in that holds the player's progress
+	/// (three stars and 5000 points on level 1) and a leaderboard with friend 8 on level 2; the
+	/// login scene is loaded beside the map's.
+	/// </summary>
+	public static GameServer LogInFromTheMap()
+	{
+		var server = new GameServer();
+		server.UserInfo.puzzleUserInfo.levelProgress[1] = new AppLevelProgressMessage { levelProgress = new LevelProgressMessage { levelId = 1, stars = 3, highScore = 5000 } };
+		server.Leaderboard.data["8"] = 2;
+		ServerAddress = server.Address;
+		RegisterServerScenes();
+		Application.LoadLevelAdditive("LoginScene");
+		LogIn();
+		return server;
 	}
 
 	static void RunServerJobs(GameServer server)
@@ -103,7 +121,7 @@ public static partial class Program
 			Application.LoadLevel("LoginScene");
 			Console.WriteLine("Logged in: " + LogIn() + ", system data version " + Belsavel.Core.GameContext.SystemDataVersion.Instance.SDV + ".");
 			LinkFacebook();
-			Console.WriteLine("Facebook linked as " + server.LinkedFbuid + "; friends who play: " + server.GameFriends + ".");
+			Console.WriteLine("Facebook linked as " + server.LinkedFbuid + "; friends who play: " + server.GameFriends + "; app requests: " + server.AppRequests + ".");
 			ProfileEvents.OnLogoutFinished(Provider.FACEBOOK);
 			EngineLoop.RunFrames(2);
 			Console.WriteLine("Facebook unlinked: " + (server.LinkedFbuid == null) + ".");
