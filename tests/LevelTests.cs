@@ -67,6 +67,23 @@ namespace Belsavel.Tests
 		}
 
 		[Fact]
+		public void AnEnergyRefillOutOfMovesReplaysTheLevelInTheLoadedScene()
+		{
+			AppGameController controller = Start(1, 6, out AppUserInfoMessage user);
+			Assert.True(Program.Swap(0, 1, 1, 1));
+			AppItemList.Instance.propertyName = "Items";
+			AppConstants.Instance.Data.energyRefillItemId = 31;
+			var items = new ItemDictionaryMessage();
+			items.data[31] = new AppItemMessage { bonusAmount = 5 };
+			GameContextController.Instance.UpdateGameContext(new Dictionary<string, object> { { "Items", items } });
+			controller.AddLivesAndReplayLevel();
+			Assert.True(EngineLoop.RunUntil(controller.IsPlaying, 100));
+			Assert.Same(controller, AppGameController.Instance);
+			Assert.Equal(1, controller.MovesLeft());
+			Assert.Equal(4 + 5 - 1, user.userInfo.energy);
+		}
+
+		[Fact]
 		public void RefusedSwapsPutTheTilesBackAndAMatchIsClearedAndRefilled()
 		{
 			AppGameController controller = Start(5, 9, out AppUserInfoMessage user);

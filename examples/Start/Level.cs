@@ -1,8 +1,8 @@
-// The level scene as the engine builds it: the camera, the board controller, the background, the
-// board root and the energy manager, each with the tag AppGameController's Awake finds it by, and
-// the game controller with its puzzle game and the Animator of the level's phases. Then a small
-// level from level data it holds is opened from its node on the world map and played, and the
-// map is shown again.
+// The level scene as the engine builds it: the camera, the board controller, the background and the
+// board root, each with the tag AppGameController's Awake finds it by (the app's energy model, kept
+// across scenes, carries its tag too), and the game controller with its puzzle game and the
+// Animator of the level's phases. Then a small level from level data it holds is opened from its
+// node on the world map and played, and the map is shown again.
 using System;
 using System.Collections.Generic;
 using Belsavel.Core;
@@ -35,7 +35,6 @@ public static partial class Program
 			boardStates.AddState(AppBoardStateEndGameBonus.stateName, ScriptableObject.CreateInstance<AppBoardStateEndGameBonus>());
 			Tagged("Background", "BoardBackground").AddComponent<AppBackgroundController>();
 			Tagged("Board", "Board");
-			Tagged("EnergyManager", "EnergyManager").AddComponent<EnergyManager>().propertyName = "UserInfo";
 			var game = new GameObject("GameController");
 			game.SetActive(false);
 			game.AddComponent<AppPuzzleGame>();
@@ -135,6 +134,8 @@ public static partial class Program
 		RegisterLevelScene();
 		RegisterViewPrefabs();
 		AppConstants.Instance.propertyName = "appConstants";
+		EnergyManager.Instance.propertyName = "UserInfo";
+		EnergyManager.Instance.gameObject.tag = "EnergyManager";
 		AppLevelDataDictionary.Instance.propertyName = "Levels";
 		var levels = new AppLevelDataDictionaryMessage();
 		levels.data[levelData.levelData.levelId] = levelData;
