@@ -111,6 +111,8 @@ namespace Belsavel.Tests
 			craftCell.Select();
 			Assert.Equal(3, BoardStorageManager.Instance.GetNumberInStorage(83));
 			Assert.Equal(0, cell.secondaryItemId);
+			EngineLoop.RunFrames(2);
+			Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
 			Assert.Equal(new[] { typeof(StartCraftChangeEventMessage), typeof(FertilizeCraftChangeEventMessage), typeof(HarvestCraftChangeEventMessage) },
 				ChangeEventController.Instance.PendingChangeEvents.Select(changeEvent => changeEvent.GetType()));
 		}

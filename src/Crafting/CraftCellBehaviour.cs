@@ -1,7 +1,8 @@
 /*
  * A craft cell on the board. It runs the craft models for its cell and hands itself to the craft
  * states of its animator, whose triggers follow the cell: CraftStarted when a craft starts on it,
- * Harvested after a harvest and Collected after its product is collected (the crafting state sets
+ * Harvested after a harvest and Collected after its product is collected, or at once when the
+ * harvest stored it (the crafting state sets
  * CraftMaturityReached itself). Select, a tap on the cell, raises OnSelected, which the ready
  * states answer.
  */
@@ -61,6 +62,11 @@ namespace Belsavel.Crafting
 			{
 				_productQuantity = CraftList.Instance[craftId].BaseCraft.product.quantity;
 				_animator.SetTrigger("Harvested");
+				// A product that went to storage at once leaves nothing to collect.
+				if (SharedBoard.Instance.GetCellById(cellId).BaseCell.secondaryItemId == 0)
+				{
+					_animator.SetTrigger("Collected");
+				}
 			}
 		}
 
