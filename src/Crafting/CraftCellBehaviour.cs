@@ -2,9 +2,8 @@
  * A craft cell on the board. It runs the craft models for its cell and hands itself to the craft
  * states of its animator, whose triggers follow the cell: CraftStarted when a craft starts on it,
  * Harvested after a harvest and Collected after its product is collected, or at once when the
- * harvest stored it (the crafting state sets
- * CraftMaturityReached itself). Select, a tap on the cell, raises OnSelected, which the ready
- * states answer.
+ * harvest stored it (the crafting state sets CraftMaturityReached itself). Select, a tap on the
+ * cell, raises OnSelected, which the ready states answer.
  */
 using System;
 using UnityEngine;
