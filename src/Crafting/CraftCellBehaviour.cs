@@ -45,8 +45,7 @@ namespace Belsavel.Crafting
 
 		public int CraftTimeRemaining
 		{
-			// A fertilized craft is sped up, so it is ready at once.
-			get { return SharedBoard.Instance.GetCellById(cellId).BaseCell.IsFertilized() ? 0 : new CraftModel(cellId).CraftTimeRemaining; }
+			get { return new CraftModel(cellId).CraftTimeRemaining; }
 		}
 
 		public void Select()
@@ -56,13 +55,14 @@ namespace Belsavel.Crafting
 
 		public void HarvestCraft()
 		{
-			int craftId = SharedBoard.Instance.GetCellById(cellId).BaseCell.craftId;
+			CellMessage cell = SharedBoard.Instance.GetCellById(cellId).BaseCell;
+			int craftId = cell.craftId;
 			if (new HarvestCraftModel(cellId).HarvestCraft())
 			{
 				_productQuantity = CraftList.Instance[craftId].BaseCraft.product.quantity;
 				_animator.SetTrigger("Harvested");
 				// A product that went to storage at once leaves nothing to collect.
-				if (SharedBoard.Instance.GetCellById(cellId).BaseCell.secondaryItemId == 0)
+				if (cell.secondaryItemId == 0)
 				{
 					_animator.SetTrigger("Collected");
 				}

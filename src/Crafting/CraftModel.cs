@@ -267,6 +267,8 @@ namespace Belsavel.Crafting
 		{
 			get
 			{
+				// A fertilized (sped-up) craft has no time left.
+				if (_cellMessage.BaseCell.IsFertilized()) { return 0; }
 				// A maturity of 300 with 120 elapsed gives 180; with 400 elapsed it gives 0, not
 				// -100.
 				return Mathf.Max(0, CraftMaturity - CraftTimeElapsed);
