@@ -59,6 +59,7 @@ namespace Belsavel.Tests
 			var server = new Dictionary<string, AssetMetaInfoMessage> { { "same", Info("server", 1) }, { "changed", Info("server", 2) }, { "new", Info("server", 3) } };
 			var client = new Dictionary<string, AssetMetaInfoMessage> { { "same", Info("client", 1) }, { "changed", Info("client", 9) } };
 			AssetManifest manifest = AssetManifestFactory.MakeAssetManifest(bundles);
+			Assert.Null(manifest.AssetMetaInfoForAssetKey("same"));
 			manifest.UpdateLocationManifest(server, client);
 			Assert.Equal("client", manifest.AssetMetaInfoForAssetKey("same").bundleLocation);
 			Assert.Equal("server", manifest.AssetMetaInfoForAssetKey("changed").bundleLocation);

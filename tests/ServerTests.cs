@@ -66,6 +66,11 @@ namespace Belsavel.Tests
 				Assert.Equal("{\"900\":{\"id\":\"900\",\"from\":\"7\"}}", server.AppRequests);
 				Assert.Equal(new[] { "\"900\"" }, requestIds);
 				Assert.Equal("{\"7\":{\"displayName\": \"Ana\"}}", server.GameFriends);
+				// A name with quotes reaches the server whole when the connected profile starts again.
+				FB.Graph["/me/friends"] = "{\"data\":[{\"id\":\"7\",\"name\":\"Ana \\\"A\\\"\",\"installed\":true}]}";
+				ProfileEvents.OnSoomlaProfileInitialized();
+				EngineLoop.RunFrames(5);
+				Assert.Equal("{\"7\":{\"displayName\": \"Ana \\\"A\\\"\"}}", server.GameFriends);
 				ProfileEvents.OnLogoutFinished(Provider.FACEBOOK);
 				EngineLoop.RunFrames(2);
 				Assert.Null(server.LinkedFbuid);

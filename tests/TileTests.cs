@@ -82,6 +82,15 @@ namespace Belsavel.Tests
 			TilePrimaryPropertySpecial special = Property<TilePrimaryPropertySpecial>(board, 0, 1);
 			Assert.Equal(SpecialTileType.ColumnBlaster, special.message.specialType);
 			Assert.Equal(Tile.Color.Red, special.message.tileColor);
+			// Collected for the red column blaster recipe, it flies that recipe's image.
+			Recipe.RecipeType recipe = Recipe.RecipeType.RecipeTypeSpecialTileMin + (int)Tile.Color.Red;
+			Assert.True(special.RecipeIngredient.FulfillsRecipe(recipe));
+			Assert.Equal(Recipe.IngredientImage(Recipe.RecipeState.RecipeStateNone, recipe), special.RecipeIngredient.FlyingIngredientImage);
+			// Set up again, the piece keeps one Displacement root under the tile.
+			Tile tile = board.SlotAt(0, 1).TileObject;
+			special.SetupGameObject(tile, null);
+			EngineLoop.RunFrames(2);
+			Assert.Single(tile.tileBehaviour.transform.Cast<Transform>(), child => child.name == "Displacement");
 		}
 
 		[Fact]
@@ -109,6 +118,16 @@ namespace Belsavel.Tests
 			// Red a frame after the swap, the morph's match with the reds below it clears without another swap.
 			Assert.Null(Property<TilePrimaryPropertyMorph>(board, 1, 2));
 			Assert.Empty(board.FindMatches());
+			// Rebuilt while a delayed morph waits, the piece still morphs at the next match beside it.
+			board = StartWith(At(3, 3, TilePrimaryPropertyType.Morph));
+			Tile tile = board.SlotAt(3, 3).TileObject;
+			TilePrimaryPropertyMorph morph = Property<TilePrimaryPropertyMorph>(board, 3, 3);
+			tile.AdjacentMatchColor = Tile.Color.Red;
+			morph.UpdateWithAdjacentMatch(tile, 1f);
+			morph.SetupGameObject(tile, null);
+			morph.UpdateWithAdjacentMatch(tile, 0f);
+			EngineLoop.RunFrames(2);
+			Assert.Equal(Tile.Color.Red, morph.message.color);
 		}
 
 		[Fact]

@@ -628,6 +628,7 @@ namespace Belsavel.Core
 			catch(Exception e)
 			{
 				string error = "DeserializeManifest - failed deserialize: " + e.Message;
+				_initializeErrorMessage += error;
 			}
 			return new Dictionary<string, AssetMetaInfoMessage>();
 		}

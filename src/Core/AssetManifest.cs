@@ -97,8 +97,8 @@ namespace Belsavel.Core
 
 		public AssetMetaInfoMessage AssetMetaInfoForAssetKey(string assetKey)
 		{
-			// Empty keys and keys missing from the table return null.
-			if (!String.IsNullOrEmpty(assetKey) && _locationManifest.ContainsKey(assetKey))
+			// Empty keys, keys missing from the table and a table not yet merged in return null.
+			if (!String.IsNullOrEmpty(assetKey) && _locationManifest != null && _locationManifest.ContainsKey(assetKey))
 			{
 				return _locationManifest[assetKey];
 			}

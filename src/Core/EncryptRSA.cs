@@ -17,13 +17,17 @@ namespace Belsavel.Core
 			if(clientCertificate == null) return null;
 			var rsa = (RSACryptoServiceProvider)clientCertificate.PublicKey.Key;
 			if(rsa == null) return null;
-			var cypherTextSize = (int)Math.Ceiling((double)plainText.Length / (500)) * 512;
+			// Blocks of at most 500 bytes of the UTF-8 text, so a non-ASCII letter cannot push a
+			// block past what one RSA block holds.
+			var plainTextBytes = System.Text.Encoding.UTF8.GetBytes(plainText);
+			var cypherTextSize = (int)Math.Ceiling((double)plainTextBytes.Length / (500)) * 512;
 			var encrypted = new byte[cypherTextSize];
 			var n = 0;
-			for(var i = 0; i < plainText.Length; i+= 500)
+			for(var i = 0; i < plainTextBytes.Length; i+= 500)
 			{
-				var blockSize = Math.Min(500,plainText.Length - i);
-				var bytesPlainTextData = System.Text.Encoding.UTF8.GetBytes(plainText.Substring(i,blockSize));
+				var blockSize = Math.Min(500,plainTextBytes.Length - i);
+				var bytesPlainTextData = new byte[blockSize];
+				Array.Copy(plainTextBytes, i, bytesPlainTextData, 0, blockSize);
 				var bytesCypherText = rsa.Encrypt(bytesPlainTextData, false);
 				if(bytesCypherText == null) return null;
 				Array.Copy(bytesCypherText,0,encrypted,n,512);

@@ -14,10 +14,10 @@ namespace Belsavel.Core
 		{
             if (!string.IsNullOrEmpty(textToEncrypt))
             {
-                RijndaelManaged rm = GetRijndaelManaged();
+                using RijndaelManaged rm = GetRijndaelManaged();
                 try
                 {
-                    ICryptoTransform cryptoTransform = rm.CreateEncryptor(rm.Key, rm.IV);
+                    using ICryptoTransform cryptoTransform = rm.CreateEncryptor(rm.Key, rm.IV);
                     byte[] inputBuffer = GetBytesFromUnicodeString(textToEncrypt);
                     byte[] resultBytes = cryptoTransform.TransformFinalBlock(inputBuffer, 0, inputBuffer.Length);
                     if (resultBytes != null)
@@ -38,10 +38,10 @@ namespace Belsavel.Core
 		{
             if (!string.IsNullOrEmpty(encryptedText))
             {
-				RijndaelManaged rm = GetRijndaelManaged();
+				using RijndaelManaged rm = GetRijndaelManaged();
                 try
                 {
-                    ICryptoTransform cryptoTransform = rm.CreateDecryptor(rm.Key, rm.IV);
+                    using ICryptoTransform cryptoTransform = rm.CreateDecryptor(rm.Key, rm.IV);
                     byte[] inputBuffer = Convert.FromBase64String(encryptedText);
                     byte[] outputBuffer = cryptoTransform.TransformFinalBlock(inputBuffer, 0, inputBuffer.Length);
                     if (outputBuffer != null)

@@ -67,12 +67,13 @@ namespace Belsavel.Core
 		private string SerializeFbFriendsIntoJSON(List <FBUserProfile> fbFriends)
 		{
 			// Builds an object keyed by Facebook id, for example {"1":{"displayName":
-			// "A"},"2":{"displayName": "B"}} for two friends. The counter adds a comma only
-			// between entries, and an empty list gives {}.
+			// "A"},"2":{"displayName": "B"}} for two friends; a name's quotes and backslashes are
+			// escaped for JSON. The counter adds a comma only between entries, and an empty list
+			// gives {}.
 			string fbFriendsAsJson = "{";
 			int i = 0;
 			foreach (FBUserProfile friend in fbFriends) {
-				fbFriendsAsJson += "\"" + friend.Fbuid + "\":{\"displayName\": \"" + friend.Username + "\"}";
+				fbFriendsAsJson += "\"" + friend.Fbuid + "\":{\"displayName\": \"" + friend.Username.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"}";
 				i++;
 				if( i < fbFriends.Count) {
 					fbFriendsAsJson += ",";

@@ -46,6 +46,7 @@ namespace Belsavel.Game
     private WorldMapController _worldMapController;
     private FBMapIcons _mapIcons;
     private bool _shouldSetupPictures;
+    private bool _shouldForceShowMyPicture;
     private int _displayedStars = -1;
     private LevelNodeView _nodeView;
 
@@ -90,10 +91,10 @@ namespace Belsavel.Game
         AddListeners();
 
         _mapIcons = new FBMapIcons(_levelId, _parentNode, LEADERBOARD_MY_X_OFFSET, LEADERBOARD_MY_Y_OFFSET);
-        // Replays a SetupPictures request that arrived while the prefab was still loading, calling
-        // it with forceShowMyPicture false.
+        // Replays a SetupPictures request that arrived while the prefab was still loading, forcing
+        // the player's own picture when any such request asked for it.
         if(_shouldSetupPictures) {
-          _mapIcons.SetupPictures(false);
+          _mapIcons.SetupPictures(_shouldForceShowMyPicture);
         }
       });
     }
@@ -184,6 +185,7 @@ namespace Belsavel.Game
         _mapIcons.SetupPictures(forceShowMyPicture);
       } else {
         _shouldSetupPictures = true;
+        _shouldForceShowMyPicture |= forceShowMyPicture;
       }
     }
 

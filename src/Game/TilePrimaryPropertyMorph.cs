@@ -235,8 +235,10 @@ namespace Belsavel.Game
             }
 
             _tileGameObject = null;
+            _animator = null;
 
-            GameObject.Destroy(gameObject);
+            // The Displacement root goes with this property's root under it.
+            GameObject.Destroy(gameObject.transform.parent.gameObject);
             gameObject = null;
             
             // Blast removals and normal removals score under different score types.
@@ -252,10 +254,12 @@ namespace Belsavel.Game
                 }
             }
 
-            // Stops any pending delayed morph so it does not run after the visuals are gone.
+            // Stops any pending delayed morph so it does not run after the visuals are gone; a later
+            // adjacent match can start a new one.
             if (_matchCoroutineHelper != null)
             {
                 _matchCoroutineHelper.Stop();
+                _matchCoroutineHelper = null;
             }
         }
 

@@ -141,10 +141,10 @@ public class TilePrimaryPropertySpecial : ITilePrimaryProperty {
         Recipe.RecipeType baseRecipe = Recipe.RecipeType.RecipeTypeNone;
 				switch (message.specialType) {
 				case SpecialTileType.ColumnBlaster:
-					baseRecipe = Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny;
+					baseRecipe = Recipe.RecipeType.RecipeTypeSpecialTileMin;
 					break;
 				case SpecialTileType.RowBlaster:
-					baseRecipe = Recipe.RecipeType.RecipeTypeSpecialTileMin;
+					baseRecipe = Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny;
 					break;
 				case SpecialTileType.CrossBlaster:
 					baseRecipe = Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny;
@@ -258,14 +258,17 @@ public class TilePrimaryPropertySpecial : ITilePrimaryProperty {
 	public void DestroyGameObject(bool shouldScore = false, bool isRecipe = false, bool isBlastRemoval = false) {
 		if (this.gameObject == null) { return; }
 
-     // Both prefabs go back to the pool under the same names they were loaded with. Without a pool
-     // they are not handed anywhere, and the holder is destroyed after this either way.
+     // Both prefabs go back to the pool under the same names they were loaded with, once only.
+     // Without a pool they are not handed anywhere, and the Displacement root with the holder is
+     // destroyed after this either way.
      if (Singleton<ObjectPool>.Instance != null) {
 			Singleton<ObjectPool>.Instance.AddObject( _tileGameObject, _fileName, 5 );
       Singleton<ObjectPool>.Instance.AddObject(_overlayGameObject, "SpecialCreation", 1);
      }
+    _tileGameObject = null;
+    _overlayGameObject = null;
  
-    Object.Destroy(this.gameObject);
+    Object.Destroy(this.gameObject.transform.parent.gameObject);
     this.gameObject = null;
 
     if (shouldScore) {

@@ -226,7 +226,7 @@ namespace Belsavel.Loot
         /// <returns>loot drops in <paramref name="outLootDropIds"/></returns>
         public void SelectLootForLootEntries(List<string> lootEntryKeys, string hashStringPrefix, List<ILootDrop> outLootDropIds) 
         {
-            List<string> sortedLootEntryKeys = lootEntryKeys;
+            List<string> sortedLootEntryKeys = new List<string>(lootEntryKeys);
             sortedLootEntryKeys.Sort();
 
             int lootEntryIndex = 0;            
