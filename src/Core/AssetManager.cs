@@ -194,8 +194,7 @@ namespace Belsavel.Core
 			}
 			else
 			{
-				string error = "No Manifest";
-				_initializeErrorMessage += error;
+				_initializeErrorMessage += "No Manifest";
 				return;
 			}
 
@@ -207,16 +206,14 @@ namespace Belsavel.Core
 			}
 			else
 			{
-				string error = "No Manifest";
-				_initializeErrorMessage += error;
+				_initializeErrorMessage += "No Manifest";
 				return;
 			}
 
 			TextAsset clientManifestAsset = Resources.Load<TextAsset>(kResourceBundleProtobuf);
 			if(clientManifestAsset == null)
 			{
-				string error = "No Resource Manifest";
-				_initializeErrorMessage += error;
+				_initializeErrorMessage += "No Resource Manifest";
 				return;
 			}
 			Dictionary<string, AssetMetaInfoMessage> clientManifest = DeserializeManifest(clientManifestAsset.bytes);
@@ -627,8 +624,7 @@ namespace Belsavel.Core
 			}
 			catch(Exception e)
 			{
-				string error = "DeserializeManifest - failed deserialize: " + e.Message;
-				_initializeErrorMessage += error;
+				_initializeErrorMessage += "DeserializeManifest - failed deserialize: " + e.Message;
 			}
 			return new Dictionary<string, AssetMetaInfoMessage>();
 		}
