@@ -497,7 +497,7 @@ namespace Belsavel.Core
 			{
 				foreach (DelayedAssetLoadRequest request in _downloadingAssetLoaders[loaderName])
 				{
-					request.DelayedLoadRequest = _assetLoaders[loaderName].LoadAsset(request.AssetName);
+					request.DelayedLoadRequest = _assetLoaders[loaderName].LoadAsset(request.AssetPath);
 				}
 			}
 			else

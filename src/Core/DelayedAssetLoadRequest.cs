@@ -19,13 +19,13 @@ namespace Belsavel.Core
 		const string kCancelError = "Error: Canceled before delayed load request started";
 
 		bool _canceled;
-		string _assetName;
-		public string AssetName { get { return _assetName; } }
+		string _assetPath;
+		public string AssetPath { get { return _assetPath; } }
 		public AssetLoadRequest DelayedLoadRequest { get; set; }
 
-		public DelayedAssetLoadRequest(string assetName)
+		public DelayedAssetLoadRequest(string assetPath)
 		{
-			_assetName = assetName;
+			_assetPath = assetPath;
 		}
 
 		public override string Error
