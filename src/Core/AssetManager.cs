@@ -546,9 +546,9 @@ namespace Belsavel.Core
 			return false;
 		}
 
-		public bool IsAssetDownloaded(string assetName)
+		public bool IsAssetDownloaded(string assetKey)
 		{
-			string name = AssetLoaderNameFromAssetKey(assetName);
+			string name = AssetLoaderNameFromAssetKey(assetKey);
 			return IsLoaderFinishedDownloading(name);
 		}
 
