@@ -6,11 +6,11 @@ using UnityEngine;
 
 public class AlphaFade : MonoBehaviour
 {
-    Material m;
+    Material _material;
 // Use this for initialization
 	void Start ()
 	 {
-	   m = GetComponent<Renderer>().material;
+	   _material = GetComponent<Renderer>().material;
 	 }
 	
 	// Update is called once per frame
@@ -18,7 +18,7 @@ public class AlphaFade : MonoBehaviour
 	{
        if (Time.time >=0.5f) 
      {
-     Color c = m.color;
+     Color c = _material.color;
      c.r = 0.6f;
      c.g = 0.75f;
      c.b = 1f;
