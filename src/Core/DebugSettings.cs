@@ -119,7 +119,7 @@ namespace Belsavel.Core
                 return;
             }
 
-            var viewController = ViewPresentationManager.Instance as ViewPresentationManager;
+            var viewController = ViewPresentationManager.Instance;
             InvokePrivateInstanceMethod(viewController, "ClearBackgroundQueue", null);
         }
 
