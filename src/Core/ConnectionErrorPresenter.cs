@@ -71,7 +71,7 @@ namespace Belsavel.Core
                     DisplayNoticesMessage noticesMessage = (DisplayNoticesMessage)message;
                     if (noticesMessage != null && noticesMessage.displayNotices != null && noticesMessage.displayNotices.Count > 0) 
                     {
-                        notice = (INoticeMessage)noticesMessage.displayNotices[0];
+                        notice = noticesMessage.displayNotices[0];
 
                         try
                         {
