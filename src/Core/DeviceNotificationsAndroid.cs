@@ -24,7 +24,7 @@ namespace Belsavel.Core
 
         public override void GetNotificationTokenAsync(string returnGameObject, string functionName)
         {
-            _s8AndroidUtils.Call("getNotificationTokenAsync", new object[] { GameContextModel<AppConstants.ISharedConstants, AppConstants.SharedConstants>.Instance.AndroidProjectId, returnGameObject, functionName});
+            _s8AndroidUtils.Call("getNotificationTokenAsync", new object[] { AppConstants.SharedConstants.Instance.AndroidProjectId, returnGameObject, functionName});
         }
 
         public override void RegisterForRemoteNotification()
