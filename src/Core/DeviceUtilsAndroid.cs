@@ -83,21 +83,21 @@ namespace Belsavel.Core
         public override string LanguageCode {
             get {
                 if(_languageCode == null) {
-                    var android = _s8AndroidUtils.Call<string>("getLanguageCode");
-                    if (string.Equals(android, "zh", System.StringComparison.CurrentCultureIgnoreCase)) {
+                    var languageCode = _s8AndroidUtils.Call<string>("getLanguageCode");
+                    if (string.Equals(languageCode, "zh", System.StringComparison.CurrentCultureIgnoreCase)) {
                         var localeCode = LocaleCode;
                         if (string.Equals(localeCode, "zh_TW", System.StringComparison.CurrentCultureIgnoreCase)
                             || string.Equals(localeCode, "zh_HK", System.StringComparison.CurrentCultureIgnoreCase)) {
-                            android = "zh-Hant";
+                            languageCode = "zh-Hant";
                         }
                         else {
-                            android = "zh-Hans";
+                            languageCode = "zh-Hans";
                         }
                     }
                     if (Debug.isDebugBuild && PlayerPrefs.HasKey("DebugLanguage")) {
-                        android = PlayerPrefs.GetString("DebugLanguage");
+                        languageCode = PlayerPrefs.GetString("DebugLanguage");
                     }
-                    _languageCode = android;
+                    _languageCode = languageCode;
                 }
                 return _languageCode;
             }
