@@ -42,13 +42,13 @@ namespace Belsavel.Core
 
             if (_scheduleData != null)
             {
-                foreach(var dict in _scheduleData)
+                foreach(var entry in _scheduleData)
                 {
-                    if (currentStep < dict.Key)
+                    if (currentStep < entry.Key)
                     {
                         break;
                     }
-                    value = dict.Value;
+                    value = entry.Value;
                 }
             }
 
