@@ -127,7 +127,7 @@ public class TilePrimaryPropertySpreadable : ITilePrimaryProperty {
     var constants = GameContextModel<AppConstantsMessage, AppConstants>.Instance;
     TileToPrefabMapMessage prefabs = constants.TilePrefabs;
     
-    string fileName = prefabs.propertyTiles.data[13];
+    string fileName = prefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Spreadable];
 		
     PrefabLoader.InstantiateOnObject(this.gameObject, fileName, loadedObject => {
       _tileGameObject = loadedObject;
@@ -178,7 +178,7 @@ public class TilePrimaryPropertySpreadable : ITilePrimaryProperty {
       
     // Uses the same map entry as SetupGameObject, so the pooled prefab goes back under the name it
     // was loaded with.
-    string fileName = prefabs.propertyTiles.data[13];
+    string fileName = prefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Spreadable];
       
     if (Singleton<ObjectPool>.Instance != null) {
 			Singleton<ObjectPool>.Instance.AddObject( _tileGameObject, fileName, 50 );
