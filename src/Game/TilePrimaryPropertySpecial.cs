@@ -118,13 +118,13 @@ public class TilePrimaryPropertySpecial : ITilePrimaryProperty {
 			// Second, check to see if we have some sort of item that fulfills our recipe
 			switch ( specialTile.Type ) {
 			case SpecialTileType.ColumnBlaster:
-				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTileMin || recipe - 7 == (int)TileColor();
+				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTileMin || recipe - (int)Recipe.RecipeType.RecipeTypeSpecialTileMin == (int)TileColor();
 			case SpecialTileType.RowBlaster:
-				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny || recipe - 14 == (int)TileColor();
+				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny || recipe - (int)Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny == (int)TileColor();
 			case SpecialTileType.Bomb:
-				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4SquareAny || recipe - 21 == (int)TileColor();
+				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4SquareAny || recipe - (int)Recipe.RecipeType.RecipeTypeSpecialTile4SquareAny == (int)TileColor();
 			case SpecialTileType.CrossBlaster:
-				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny || recipe - 28 == (int)TileColor();
+				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny || recipe - (int)Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny == (int)TileColor();
 			case SpecialTileType.TypeDestroyer:
 				return recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5Row;
 			}
