@@ -24,7 +24,7 @@ namespace Belsavel.Game
         class RecipeIngredientMorph : IRecipeIngredient
         {
             const int FirstColorValue = 1;
-            const int MorphRecipeOffset = 47;
+            const int MorphRecipeOffset = (int)Recipe.RecipeType.RecipeTypeMorphAny;
 
             public TilePrimaryPropertyMorphMessage message;
 
