@@ -124,8 +124,7 @@ public class TilePrimaryPropertySpreadable : ITilePrimaryProperty {
 		// them.
 		this.gameObject.transform.SetParent( parent.tileBehaviour.transform, false );
 
-    var constants = GameContextModel<AppConstantsMessage, AppConstants>.Instance;
-    TileToPrefabMapMessage prefabs = constants.TilePrefabs;
+    TileToPrefabMapMessage prefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
     
     string fileName = prefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Spreadable];
 		
@@ -173,8 +172,7 @@ public class TilePrimaryPropertySpreadable : ITilePrimaryProperty {
 	public void DestroyGameObject(bool shouldScore = false, bool isRecipe = false, bool isBlastRemoval = false) {
 		if (this.gameObject == null) { return; }
 
-    var constants = GameContextModel<AppConstantsMessage, AppConstants>.Instance;
-    TileToPrefabMapMessage prefabs = constants.TilePrefabs;
+    TileToPrefabMapMessage prefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
       
     // Uses the same map entry as SetupGameObject, so the pooled prefab goes back under the name it
     // was loaded with.
