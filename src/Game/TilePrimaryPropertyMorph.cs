@@ -211,9 +211,7 @@ namespace Belsavel.Game
 
         string FileNameForDescriptor(Tile.Color type)
         {
-            string partialName = Core.GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Morph];
-
-            return partialName;
+            return Core.GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Morph];
         }
 
         public void DestroyGameObject(bool shouldScore = false, bool isRecipe = false, bool isBlastRemoval = false)
