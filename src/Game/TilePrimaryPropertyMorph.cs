@@ -24,7 +24,7 @@ namespace Belsavel.Game
         class RecipeIngredientMorph : IRecipeIngredient
         {
             const int FirstColorValue = 1;
-            const int MorphRecipeOffset = 47;
+            const int MorphRecipeOffset = (int)Recipe.RecipeType.RecipeTypeMorphAny;
 
             public TilePrimaryPropertyMorphMessage message;
 
@@ -211,9 +211,7 @@ namespace Belsavel.Game
 
         string FileNameForDescriptor(Tile.Color type)
         {
-            string partialName = Core.GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Morph];
-
-            return partialName;
+            return Core.GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Morph];
         }
 
         public void DestroyGameObject(bool shouldScore = false, bool isRecipe = false, bool isBlastRemoval = false)

@@ -124,10 +124,9 @@ public class TilePrimaryPropertySpreadable : ITilePrimaryProperty {
 		// them.
 		this.gameObject.transform.SetParent( parent.tileBehaviour.transform, false );
 
-    var constants = GameContextModel<AppConstantsMessage, AppConstants>.Instance;
-    TileToPrefabMapMessage prefabs = constants.TilePrefabs;
+    TileToPrefabMapMessage prefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
     
-    string fileName = prefabs.propertyTiles.data[13];
+    string fileName = prefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Spreadable];
 		
     PrefabLoader.InstantiateOnObject(this.gameObject, fileName, loadedObject => {
       _tileGameObject = loadedObject;
@@ -173,12 +172,11 @@ public class TilePrimaryPropertySpreadable : ITilePrimaryProperty {
 	public void DestroyGameObject(bool shouldScore = false, bool isRecipe = false, bool isBlastRemoval = false) {
 		if (this.gameObject == null) { return; }
 
-    var constants = GameContextModel<AppConstantsMessage, AppConstants>.Instance;
-    TileToPrefabMapMessage prefabs = constants.TilePrefabs;
+    TileToPrefabMapMessage prefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
       
     // Uses the same map entry as SetupGameObject, so the pooled prefab goes back under the name it
     // was loaded with.
-    string fileName = prefabs.propertyTiles.data[13];
+    string fileName = prefabs.propertyTiles.data[(int)TilePrimaryPropertyType.Spreadable];
       
     if (Singleton<ObjectPool>.Instance != null) {
 			Singleton<ObjectPool>.Instance.AddObject( _tileGameObject, fileName, 50 );
