@@ -50,7 +50,7 @@ namespace Belsavel.Game
 
         public T BoardAsType<T>() where T : class
         {
-            return (object)Board as T;
+            return Board as T;
         }
 
         AppGameController GameController
