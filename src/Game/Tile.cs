@@ -48,8 +48,7 @@ namespace Belsavel.Game
         {
             TileColor = color;
             PrimaryProperty = primaryProperty;
-            GameObject view = new GameObject("Tile");
-            tileBehaviour = view.AddComponent<TileBehaviour>();
+            tileBehaviour = new GameObject("Tile").AddComponent<TileBehaviour>();
             tileBehaviour.tile = this;
         }
 
