@@ -190,9 +190,7 @@ namespace Belsavel.Game
             _endGameTextShown.Clear();
             flavorTextPlaying = false;
 
-            // The cast through object allows converting the board's declared type to
-            // AppPuzzleBoard; it throws InvalidCastException if the board is some other type.
-            AppPuzzleBoard board = (AppPuzzleBoard)(object)_boardController.Board;
+            AppPuzzleBoard board = _boardController.Board;
             
             List < IBoost > selectedPreGameBoosts = BoostController.Instance.GetSelectedPreGameBoosts();
             for(int i = 0; i < selectedPreGameBoosts.Count; i ++ )
@@ -793,7 +791,7 @@ namespace Belsavel.Game
 
         public bool IsBoostSlotSelectionPending()
         {
-            return BoostController.Instance.WaitingForTouchSelection((AppPuzzleBoard)(object)_boardController.Board);
+            return BoostController.Instance.WaitingForTouchSelection(_boardController.Board);
         }
         
         public void AddMatchedTilesToBoardLevelState(MatchedTiles matches)
