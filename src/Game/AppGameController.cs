@@ -431,8 +431,7 @@ namespace Belsavel.Game
                 return false;
             }
             
-            bool reachedGoal = _game.WinCondition.ReachedGoal();
-            return reachedGoal;
+            return _game.WinCondition.ReachedGoal();
         }
         
         public int MovesMade()
@@ -871,8 +870,7 @@ namespace Belsavel.Game
         
         public Dictionary<TilePrimaryPropertyType, int> AdditionToBoardLimits()
         {
-            Dictionary<TilePrimaryPropertyType, int> tileTypeCounts = new Dictionary<TilePrimaryPropertyType, int>();
-            return tileTypeCounts;
+            return new Dictionary<TilePrimaryPropertyType, int>();
         }
         
         public void UpdateBlockedState(List<TilePrimaryPropertyVortex> breakableVortices)
