@@ -456,10 +456,9 @@ namespace Belsavel.Game
                 _game.GameWon = true;
                 // One event is sent per counted tile type, carrying the type as an int and its
                 // count. For example, a counter of {Red: 14, Blue: 9} sends two events.
-                foreach(var i in _boardController.levelState.tileCounterGame)
+                foreach(var tileCount in _boardController.levelState.tileCounterGame)
                 {
-                    DestroyTilesAndWinEvent destroyTilesAndWinEvent = new DestroyTilesAndWinEvent (_game.levelData.levelData.levelId.ToString(), (int)i.Key, i.Value) ;
-                    EventManager.BroadcastEvent(destroyTilesAndWinEvent);
+                    EventManager.BroadcastEvent(new DestroyTilesAndWinEvent (_game.levelData.levelData.levelId.ToString(), (int)tileCount.Key, tileCount.Value));
                 }
             }
         }
