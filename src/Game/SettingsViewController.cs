@@ -161,8 +161,7 @@ namespace Belsavel.Game
             _settingsView.Configure(this);
             SocialPlatformUtils.Instance.ShowAchievementUI();
           } else {
-            string message = string.Empty;
-            message = AppStrings.Instance.StringForKey("GOOGLE_PLAY:LOGIN_ERROR");
+            string message = AppStrings.Instance.StringForKey("GOOGLE_PLAY:LOGIN_ERROR");
             MessageViewController.Present(new MessageViewController(AppStrings.Instance.StringForKey("DIALOG:HEADER_FAILURE"), message), ViewPresentation.Immediate);
           }
         });
