@@ -60,8 +60,8 @@ namespace Belsavel.Game.UI
 
         public void SetInteractable(bool interactable)
         {
-          var sbutton = gameObject.GetComponent<Button>();
-          sbutton.interactable = interactable;
+          var button = gameObject.GetComponent<Button>();
+          button.interactable = interactable;
 
           // The flag takes effect at the next Configure, not on the current sprites.
           _forceDisable = !interactable;
@@ -69,7 +69,7 @@ namespace Belsavel.Game.UI
 
         public void SetLocked(bool locked)
         {
-            var sbutton = gameObject.GetComponent<Button>();
+            var button = gameObject.GetComponent<Button>();
             var s8Image = gameObject.GetComponent<Image>();
             // Both branches set the base sprite and replace the whole SpriteState, so the
             // highlighted, pressed and disabled looks all match the lock state.
@@ -80,7 +80,7 @@ namespace Belsavel.Game.UI
                     pressedSprite     = _lockedPressedButtonSprite,
                     disabledSprite    = _lockedDisabledButtonSprite,
                 };
-                sbutton.spriteState = spriteState;
+                button.spriteState = spriteState;
             }
             else {
                 s8Image.sprite = _unlockedImageSprite;
@@ -89,7 +89,7 @@ namespace Belsavel.Game.UI
                     pressedSprite     = _unlockedPressedButtonSprite,
                     disabledSprite    = _unlockedDisabledButtonSprite,
                 };
-                sbutton.spriteState = spriteState;
+                button.spriteState = spriteState;
             }
         }
 
