@@ -45,16 +45,16 @@ namespace Belsavel.Game
         // "arrow" or "noarrow".
         string direction = _worldIdToTransitionTo <= _mapController.CurrentWorldId ? "left" : "right";
         int biomeType = Math.Min(_worldIdToTransitionTo, _mapController.CurrentWorldId);
-        string hasArrow = Worlds.Instance.IsWorldUnLocked(_worldIdToTransitionTo) == false ? "noarrow" : "arrow";
+        string arrowSuffix = Worlds.Instance.IsWorldUnLocked(_worldIdToTransitionTo) == false ? "noarrow" : "arrow";
 
         if(_mesh == null) {
           return;
         }
 
         if(biomeType <= 2) {
-          _mesh.pbinPath = string.Format("world_map/boat{0}_{1}{2}.pbin", biomeType, direction, hasArrow);
+          _mesh.pbinPath = string.Format("world_map/boat{0}_{1}{2}.pbin", biomeType, direction, arrowSuffix);
         } else {
-          _mesh.pbinPath = string.Format("world_map/boat_generic_{0}{1}.pbin", direction, hasArrow);
+          _mesh.pbinPath = string.Format("world_map/boat_generic_{0}{1}.pbin", direction, arrowSuffix);
         }
 
         _mesh.ResetAndPlay();
