@@ -190,9 +190,7 @@ namespace Belsavel.Game
             _endGameTextShown.Clear();
             flavorTextPlaying = false;
 
-            // The cast through object allows converting the board's declared type to
-            // AppPuzzleBoard; it throws InvalidCastException if the board is some other type.
-            AppPuzzleBoard board = (AppPuzzleBoard)(object)_boardController.Board;
+            AppPuzzleBoard board = _boardController.Board;
             
             List < IBoost > selectedPreGameBoosts = BoostController.Instance.GetSelectedPreGameBoosts();
             for(int i = 0; i < selectedPreGameBoosts.Count; i ++ )
@@ -433,8 +431,7 @@ namespace Belsavel.Game
                 return false;
             }
             
-            bool reachedGoal = _game.WinCondition.ReachedGoal();
-            return reachedGoal;
+            return _game.WinCondition.ReachedGoal();
         }
         
         public int MovesMade()
@@ -459,10 +456,9 @@ namespace Belsavel.Game
                 _game.GameWon = true;
                 // One event is sent per counted tile type, carrying the type as an int and its
                 // count. For example, a counter of {Red: 14, Blue: 9} sends two events.
-                foreach(var i in _boardController.levelState.tileCounterGame)
+                foreach(var tileCount in _boardController.levelState.tileCounterGame)
                 {
-                    DestroyTilesAndWinEvent destroyTilesAndWinEvent = new DestroyTilesAndWinEvent (_game.levelData.levelData.levelId.ToString(), (int)i.Key, i.Value) ;
-                    EventManager.BroadcastEvent(destroyTilesAndWinEvent);
+                    EventManager.BroadcastEvent(new DestroyTilesAndWinEvent (_game.levelData.levelData.levelId.ToString(), (int)tileCount.Key, tileCount.Value));
                 }
             }
         }
@@ -793,7 +789,7 @@ namespace Belsavel.Game
 
         public bool IsBoostSlotSelectionPending()
         {
-            return BoostController.Instance.WaitingForTouchSelection((AppPuzzleBoard)(object)_boardController.Board);
+            return BoostController.Instance.WaitingForTouchSelection(_boardController.Board);
         }
         
         public void AddMatchedTilesToBoardLevelState(MatchedTiles matches)
@@ -873,8 +869,7 @@ namespace Belsavel.Game
         
         public Dictionary<TilePrimaryPropertyType, int> AdditionToBoardLimits()
         {
-            Dictionary<TilePrimaryPropertyType, int> tileTypeCounts = new Dictionary<TilePrimaryPropertyType, int>();
-            return tileTypeCounts;
+            return new Dictionary<TilePrimaryPropertyType, int>();
         }
         
         public void UpdateBlockedState(List<TilePrimaryPropertyVortex> breakableVortices)
