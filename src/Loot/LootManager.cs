@@ -221,10 +221,10 @@ namespace Belsavel.Loot
         }
 
         /// <summary>
-        /// Takes a list <paramref name="lootEntryKeys"/> of loot entrys, prepends <paramref name="hashStringPrefix"/> before hashing and selects a loot drop from that loot <paramref name="outLootDropIds"/> list.
+        /// Takes a list <paramref name="lootEntryKeys"/> of loot entrys, prepends <paramref name="hashStringPrefix"/> before hashing and selects a loot drop from that loot <paramref name="outLootDrops"/> list.
         /// </summary>
-        /// <returns>loot drops in <paramref name="outLootDropIds"/></returns>
-        public void SelectLootForLootEntries(List<string> lootEntryKeys, string hashStringPrefix, List<ILootDrop> outLootDropIds) 
+        /// <returns>loot drops in <paramref name="outLootDrops"/></returns>
+        public void SelectLootForLootEntries(List<string> lootEntryKeys, string hashStringPrefix, List<ILootDrop> outLootDrops) 
         {
             List<string> sortedLootEntryKeys = new List<string>(lootEntryKeys);
             sortedLootEntryKeys.Sort();
@@ -234,7 +234,7 @@ namespace Belsavel.Loot
             {
                 string hashString = hashStringPrefix + lootEntryIndex;
                 ++lootEntryIndex;
-                SelectLootForLootEntry (lootEntryKey, hashString, outLootDropIds);
+                SelectLootForLootEntry (lootEntryKey, hashString, outLootDrops);
             }
         }
 
@@ -249,9 +249,9 @@ namespace Belsavel.Loot
                 var itemLootEntry = itemLootEntries[i];
                 string hashString = hashStringPrefix + lootEntryIndex;
                 ++lootEntryIndex;
-                var lootDropIds = new List<ILootDrop>();
-                SelectLootForLootEntry(itemLootEntry.lootEntryKey, hashString, lootDropIds);
-                outLootDrops.AddLootDropRewardList(lootDropIds, itemLootEntry.itemLootId);
+                var lootDrops = new List<ILootDrop>();
+                SelectLootForLootEntry(itemLootEntry.lootEntryKey, hashString, lootDrops);
+                outLootDrops.AddLootDropRewardList(lootDrops, itemLootEntry.itemLootId);
             }
         }
 
