@@ -300,7 +300,7 @@ namespace Belsavel.Loot
                     continue;
                 }
 
-                bool selectNewPoolFromReward = false;
+                bool poolRevisited = false;
                 // A drop with a key reward points at another pool; each pool's drop key is
                 // appended to the hash string so every step rolls on a different string. Example:
                 // "p31" followed into pool "gems" rolls on "p31gems".
@@ -321,7 +321,7 @@ namespace Belsavel.Loot
                     // cannot run forever.
                     if (visitedLootPools.Contains(lootPool.DropKey))
                     {
-                        selectNewPoolFromReward = true;
+                        poolRevisited = true;
                         break;
                     }
 
@@ -334,7 +334,7 @@ namespace Belsavel.Loot
                 
                 // Only a drop that ended the chain cleanly is recorded, and only the final pool's
                 // counters move; intermediate pools keep their counts.
-                if (!selectNewPoolFromReward && lootPool != null && lootDrop != null)
+                if (!poolRevisited && lootPool != null && lootDrop != null)
                 {
                     UpdateNumRollsAfterLootPoolDrop(lootPool, lootDrop.LootDropId);
                     outLootDrops.Add(lootDrop);
