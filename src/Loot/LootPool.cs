@@ -63,16 +63,16 @@ namespace Belsavel.Loot
         /// </summary>
         public int GetValidDrops(out List<ILootDrop> validLootDrops)
         {
-            int[] lootDrops = LootDropIds;
-            List<ILootDrop> lootDropsPot0 = new List<ILootDrop>();
-            List<ILootDrop> lootDropsPot1 = new List<ILootDrop>();
+            int[] lootDropIds = LootDropIds;
+            List<ILootDrop> forcedLootDrops = new List<ILootDrop>();
+            List<ILootDrop> otherLootDrops = new List<ILootDrop>();
             ILootDropList allDropsList = LootDropListFactory.GetLootDropList();
 
-            int pot0Weight = 0;
-            int pot1Weight = 0;
-            for (int i = 0; i != lootDrops.Length; ++i)
+            int forcedWeight = 0;
+            int otherWeight = 0;
+            for (int i = 0; i != lootDropIds.Length; ++i)
             {
-                ILootDrop lootDrop = allDropsList.LoadByLootDropId(lootDrops[i]);
+                ILootDrop lootDrop = allDropsList.LoadByLootDropId(lootDropIds[i]);
                 if (!lootDrop.IsValid())
                 {
                     continue;
@@ -80,25 +80,25 @@ namespace Belsavel.Loot
 
                 if (Singleton<LootManager>.Instance.ShouldForceLootDrop(lootDrop))
                 {
-                    lootDropsPot0.Add(lootDrop);
-                    pot0Weight += lootDrop.Weight;
+                    forcedLootDrops.Add(lootDrop);
+                    forcedWeight += lootDrop.Weight;
                 }
                 else
                 {
-                    lootDropsPot1.Add(lootDrop);
-                    pot1Weight += lootDrop.Weight;
+                    otherLootDrops.Add(lootDrop);
+                    otherWeight += lootDrop.Weight;
                 }
             }
             
             // Example: A (weight 10, forced) and B (weight 90) leave only A with total 10, so A
             // always wins.
-            if (lootDropsPot0.Count > 0)
+            if (forcedLootDrops.Count > 0)
             {
-                validLootDrops = lootDropsPot0;
-                return pot0Weight;
+                validLootDrops = forcedLootDrops;
+                return forcedWeight;
             }
-            validLootDrops = lootDropsPot1;
-            return pot1Weight;
+            validLootDrops = otherLootDrops;
+            return otherWeight;
         }
         #endregion
     }
