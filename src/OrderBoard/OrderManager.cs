@@ -352,7 +352,7 @@ namespace Belsavel.OrderBoard
       
       // The next order is taken from the buffer even when discarding. A hash that matches nothing
       // yields null; then no order is activated and the callback receives null.
-      IOrderMessage nextOrderMessage = (IOrderMessage)GetBufferedOrder ( nextOrderHash );
+      IOrderMessage nextOrderMessage = GetBufferedOrder ( nextOrderHash );
 
       if (nextOrderMessage != null)
       {
