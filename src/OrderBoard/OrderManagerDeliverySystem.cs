@@ -75,7 +75,7 @@ namespace Belsavel.OrderBoard
     protected void FertilizeMaturityOnOrder(Order order, long time)
     {
       int favorCost = GetMaturityFertilizeCost ( order, time  );
-      bool actionAccepted = CurrencyManager.Instance.SpendCurrency ( favorCost, CurrencyType.FAVORPOINTS );
+      CurrencyManager.Instance.SpendCurrency ( favorCost, CurrencyType.FAVORPOINTS );
 
       OrderMaturityComponent orderMaturityComponent = order.GetComponent<OrderMaturityComponent> ();
       // A zero duration makes the maturity time equal the delivery start, so the completion check
