@@ -35,9 +35,7 @@ namespace Belsavel.Currency
 			float numberOfIncrements = UnityEngine.Mathf.Ceil((float)maturity / (float)timeInterval);
 			float costPerIncrement = baseFertilizeCost / numberOfIncrements;
 			float proratedUnFertilizedCost = costPerIncrement * ((float)secondsToMaturity / (float)timeInterval);
-			int proratedUnFertilizedCostInt;
-			proratedUnFertilizedCostInt = UnityEngine.Mathf.Max(0, (int)UnityEngine.Mathf.Ceil(proratedUnFertilizedCost));
-			return proratedUnFertilizedCostInt;
+			return UnityEngine.Mathf.Max(0, (int)UnityEngine.Mathf.Ceil(proratedUnFertilizedCost));
 		}
 
 		private int CurvedProratedFertilizeCost(int timeRemaining)
