@@ -50,11 +50,10 @@ namespace Belsavel.Market
         /// </summary>
         public void CopyCategorySlotsToList(List<T> list)
         {
-            var d = Data.data;
-            var e = d.GetEnumerator();
-            while(e.MoveNext())
+            var enumerator = Data.data.GetEnumerator();
+            while(enumerator.MoveNext())
             {
-                var item = e.Current;
+                var item = enumerator.Current;
                 list.Add((T)item.Value);
             }
         }
