@@ -36,13 +36,13 @@ namespace Belsavel.Market
         /// <summary>
         /// Looks up by key like the indexer, not by position, and returns default(T) when absent.
         /// </summary>
-        public T LoadByIndex(int categoryIndex)
+        public T LoadByIndex(int categorySlotId)
         {
-            if (!Data.data.ContainsKey(categoryIndex))
+            if (!Data.data.ContainsKey(categorySlotId))
             {
                 return default(T);
             }
-            return this[categoryIndex];
+            return this[categorySlotId];
         }
         
         /// <summary>
