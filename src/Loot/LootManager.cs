@@ -221,10 +221,10 @@ namespace Belsavel.Loot
         }
 
         /// <summary>
-        /// Takes a list <paramref name="lootEntryKeys"/> of loot entrys, prepends <paramref name="hashStringPrefix"/> before hashing and selects a loot drop from that loot <paramref name="outLootDropIds"/> list.
+        /// Takes a list <paramref name="lootEntryKeys"/> of loot entrys, prepends <paramref name="hashStringPrefix"/> before hashing and selects a loot drop from that loot <paramref name="outLootDrops"/> list.
         /// </summary>
-        /// <returns>loot drops in <paramref name="outLootDropIds"/></returns>
-        public void SelectLootForLootEntries(List<string> lootEntryKeys, string hashStringPrefix, List<ILootDrop> outLootDropIds) 
+        /// <returns>loot drops in <paramref name="outLootDrops"/></returns>
+        public void SelectLootForLootEntries(List<string> lootEntryKeys, string hashStringPrefix, List<ILootDrop> outLootDrops) 
         {
             List<string> sortedLootEntryKeys = new List<string>(lootEntryKeys);
             sortedLootEntryKeys.Sort();
@@ -234,7 +234,7 @@ namespace Belsavel.Loot
             {
                 string hashString = hashStringPrefix + lootEntryIndex;
                 ++lootEntryIndex;
-                SelectLootForLootEntry (lootEntryKey, hashString, outLootDropIds);
+                SelectLootForLootEntry (lootEntryKey, hashString, outLootDrops);
             }
         }
 
@@ -249,9 +249,9 @@ namespace Belsavel.Loot
                 var itemLootEntry = itemLootEntries[i];
                 string hashString = hashStringPrefix + lootEntryIndex;
                 ++lootEntryIndex;
-                var lootDropIds = new List<ILootDrop>();
-                SelectLootForLootEntry(itemLootEntry.lootEntryKey, hashString, lootDropIds);
-                outLootDrops.AddLootDropRewardList(lootDropIds, itemLootEntry.itemLootId);
+                var lootDrops = new List<ILootDrop>();
+                SelectLootForLootEntry(itemLootEntry.lootEntryKey, hashString, lootDrops);
+                outLootDrops.AddLootDropRewardList(lootDrops, itemLootEntry.itemLootId);
             }
         }
 
@@ -300,7 +300,7 @@ namespace Belsavel.Loot
                     continue;
                 }
 
-                bool selectNewPoolFromReward = false;
+                bool poolRevisited = false;
                 // A drop with a key reward points at another pool; each pool's drop key is
                 // appended to the hash string so every step rolls on a different string. Example:
                 // "p31" followed into pool "gems" rolls on "p31gems".
@@ -321,7 +321,7 @@ namespace Belsavel.Loot
                     // cannot run forever.
                     if (visitedLootPools.Contains(lootPool.DropKey))
                     {
-                        selectNewPoolFromReward = true;
+                        poolRevisited = true;
                         break;
                     }
 
@@ -334,7 +334,7 @@ namespace Belsavel.Loot
                 
                 // Only a drop that ended the chain cleanly is recorded, and only the final pool's
                 // counters move; intermediate pools keep their counts.
-                if (!selectNewPoolFromReward && lootPool != null && lootDrop != null)
+                if (!poolRevisited && lootPool != null && lootDrop != null)
                 {
                     UpdateNumRollsAfterLootPoolDrop(lootPool, lootDrop.LootDropId);
                     outLootDrops.Add(lootDrop);
