@@ -98,8 +98,8 @@ namespace Belsavel.Crafting
 				return false;
 			}
 
-			var harvestCraftModel = GameContextModel<CraftDictionaryMessage, CraftList>.Instance[CraftId];
-			var productItemId = harvestCraftModel.BaseCraft.product.itemId;
+			var craftMessage = GameContextModel<CraftDictionaryMessage, CraftList>.Instance[CraftId];
+			var productItemId = craftMessage.BaseCraft.product.itemId;
 
 			//Send the change event to get the harvest at it's new spot.
 			var harvestCraftChangeEvent = new HarvestCraftChangeEventMessage(CellId, productItemId);
@@ -120,7 +120,7 @@ namespace Belsavel.Crafting
 
 
 			// Some crafts are stuck until the user acts.
-			StoreProductIfNecessary(harvestCraftModel.BaseCraft.product.quantity);
+			StoreProductIfNecessary(craftMessage.BaseCraft.product.quantity);
 			return true;
 		}
 
