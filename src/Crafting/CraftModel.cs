@@ -45,8 +45,7 @@ namespace Belsavel.Crafting
 		protected virtual bool CanStartCraft(int craftId)
 		{
 			var crafts = GameContextModel<CraftDictionaryMessage, CraftList>.Instance;
-			var containsKey = crafts.ContainsKey(craftId);
-			if (!containsKey) { return false; }
+			if (!crafts.ContainsKey(craftId)) { return false; }
 
 			if (!CanCellStartCraft(craftId)) { return false; }
 
