@@ -19,16 +19,12 @@ namespace Belsavel.Crafting
 			int baseFertilizeCost =  currencyConverter.ProratedFertilizeCost( message.GetMaturity(),
 				                                                              message.fertilizeCost,
 				                                                              (int)timeRemaining);
-			int result = CraftHooks.fertilizeCostHooks.Apply(info, baseFertilizeCost);
-
-			return result;
+			return CraftHooks.fertilizeCostHooks.Apply(info, baseFertilizeCost);
 		}
 
 		public static int GetMaturity(this CraftMessage message)
 		{
-			int result = CraftHooks.maturityHooks.Apply(message, message.maturity);
-
-			return result;
+			return CraftHooks.maturityHooks.Apply(message, message.maturity);
 		}
 
 		public static string GetCraftKey(this CraftMessage message)
