@@ -373,10 +373,10 @@ namespace Belsavel.Test {
       using(Stream asset = new MemoryStream(bytes)) {
         // Integer division truncates, so a deserialization shorter than the clock's step can read
         // as 0 ms.
-        _binaryStart = DateTime.Now.Ticks / 10000;
+        _binaryStart = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         Dictionary<string, AssetMetaInfoMessage> dummyMetaMessage = 
           formatter.Deserialize(asset) as Dictionary<string, AssetMetaInfoMessage>;
-        _binaryEnd = DateTime.Now.Ticks / 10000;
+        _binaryEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         // Cleared after the end stamp, so emptying the dictionary is not timed.
         dummyMetaMessage.Clear();
       }
@@ -403,10 +403,10 @@ namespace Belsavel.Test {
     /// <param name="bytes">A byte stream of the object.</param>
     private void DeserializeAsProtobuf(byte[] bytes) {
       // Timing covers just the Deserialize call on the byte array.
-      _protobufStart = DateTime.Now.Ticks / 10000;
+      _protobufStart = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
       AssetMetaInfoDictionaryMessage dummyMetaMessage =
         ProtobufMessage.Deserialize<AssetMetaInfoDictionaryMessage>(bytes);
-      _protobufEnd = DateTime.Now.Ticks / 10000;
+      _protobufEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
       // The entries are held in the wrapper's data field, so that is what gets cleared.
       dummyMetaMessage.data.Clear();
     }
@@ -428,10 +428,10 @@ namespace Belsavel.Test {
     /// </summary>
     /// <param name="rawJson">The raw json text of the object.</param>
     private void DeserializeAsJson(string rawJson) {
-      _jsonStart = DateTime.Now.Ticks / 10000;
+      _jsonStart = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
       // Parses the text back into a new dictionary of the same type, inside the timed span.
       Dictionary<string, AssetMetaInfoMessage> dummyMetaMessage = JsonMapper.ToObject<Dictionary<string, AssetMetaInfoMessage>>(rawJson);
-      _jsonEnd = DateTime.Now.Ticks / 10000;
+      _jsonEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
       dummyMetaMessage.Clear();
     }
   }
