@@ -108,7 +108,7 @@ namespace Belsavel.Test {
       // 1000 is about the amount of items the veterans game had at the time.
       int numAssets = 1000;
       // The same array is passed to every entry's constructor.
-      byte[] sha126Key = { (byte)' ' ,(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',
+      byte[] dummyMd5 = { (byte)' ' ,(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',
         (byte)' ' ,(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',
         (byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' '};
 
@@ -120,7 +120,7 @@ namespace Belsavel.Test {
                                                             "bundleName" + i.ToString(),
                                                             "bundleLocation" + i.ToString(),
                                                             null,
-                                                            sha126Key);
+                                                            dummyMd5);
       }
       return dummyDictionary;
     }
