@@ -65,10 +65,8 @@ namespace Belsavel.Test {
       // state.
       _binaryStart = _binaryEnd = _protobufStart = _protobufEnd = _jsonStart = _jsonEnd = 0;
       _runTestsFlag = true;
-      string appDataPath = string.Empty;
-      appDataPath = Application.persistentDataPath;
       // All files go under persistentDataPath/Resources, a folder the app can write to on device.
-      _mainResourceFolder = Path.Combine(appDataPath, kResouceFolder); 
+      _mainResourceFolder = Path.Combine(Application.persistentDataPath, kResouceFolder); 
       // Runs before any serialization this component does.
       SharedInit.InitSerialization();
     }
