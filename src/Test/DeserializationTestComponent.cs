@@ -65,10 +65,8 @@ namespace Belsavel.Test {
       // state.
       _binaryStart = _binaryEnd = _protobufStart = _protobufEnd = _jsonStart = _jsonEnd = 0;
       _runTestsFlag = true;
-      string appDataPath = string.Empty;
-      appDataPath = Application.persistentDataPath;
       // All files go under persistentDataPath/Resources, a folder the app can write to on device.
-      _mainResourceFolder = Path.Combine(appDataPath, kResouceFolder); 
+      _mainResourceFolder = Path.Combine(Application.persistentDataPath, kResouceFolder); 
       // Runs before any serialization this component does.
       SharedInit.InitSerialization();
     }
@@ -108,7 +106,7 @@ namespace Belsavel.Test {
       // 1000 is about the amount of items the veterans game had at the time.
       int numAssets = 1000;
       // The same array is passed to every entry's constructor.
-      byte[] sha126Key = { (byte)' ' ,(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',
+      byte[] dummyMd5 = { (byte)' ' ,(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',
         (byte)' ' ,(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',
         (byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' ',(byte)' '};
 
@@ -120,7 +118,7 @@ namespace Belsavel.Test {
                                                             "bundleName" + i.ToString(),
                                                             "bundleLocation" + i.ToString(),
                                                             null,
-                                                            sha126Key);
+                                                            dummyMd5);
       }
       return dummyDictionary;
     }
@@ -373,10 +371,10 @@ namespace Belsavel.Test {
       using(Stream asset = new MemoryStream(bytes)) {
         // Integer division truncates, so a deserialization shorter than the clock's step can read
         // as 0 ms.
-        _binaryStart = DateTime.Now.Ticks / 10000;
+        _binaryStart = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         Dictionary<string, AssetMetaInfoMessage> dummyMetaMessage = 
           formatter.Deserialize(asset) as Dictionary<string, AssetMetaInfoMessage>;
-        _binaryEnd = DateTime.Now.Ticks / 10000;
+        _binaryEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         // Cleared after the end stamp, so emptying the dictionary is not timed.
         dummyMetaMessage.Clear();
       }
@@ -403,10 +401,10 @@ namespace Belsavel.Test {
     /// <param name="bytes">A byte stream of the object.</param>
     private void DeserializeAsProtobuf(byte[] bytes) {
       // Timing covers just the Deserialize call on the byte array.
-      _protobufStart = DateTime.Now.Ticks / 10000;
+      _protobufStart = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
       AssetMetaInfoDictionaryMessage dummyMetaMessage =
         ProtobufMessage.Deserialize<AssetMetaInfoDictionaryMessage>(bytes);
-      _protobufEnd = DateTime.Now.Ticks / 10000;
+      _protobufEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
       // The entries are held in the wrapper's data field, so that is what gets cleared.
       dummyMetaMessage.data.Clear();
     }
@@ -428,10 +426,10 @@ namespace Belsavel.Test {
     /// </summary>
     /// <param name="rawJson">The raw json text of the object.</param>
     private void DeserializeAsJson(string rawJson) {
-      _jsonStart = DateTime.Now.Ticks / 10000;
+      _jsonStart = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
       // Parses the text back into a new dictionary of the same type, inside the timed span.
       Dictionary<string, AssetMetaInfoMessage> dummyMetaMessage = JsonMapper.ToObject<Dictionary<string, AssetMetaInfoMessage>>(rawJson);
-      _jsonEnd = DateTime.Now.Ticks / 10000;
+      _jsonEnd = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
       dummyMetaMessage.Clear();
     }
   }
