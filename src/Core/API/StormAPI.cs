@@ -46,7 +46,7 @@ namespace Belsavel.Core.API
 				OnAPIRequestError(request, response);
 				yield break;
 			}
-			Dictionary<string, object> updatedKeys = response.gameContext.ToDictionary(value => value.Key, value => (object)value.Value);
+			Dictionary<string, object> updatedKeys = response.gameContext.ToDictionary(entry => entry.Key, entry => (object)entry.Value);
 			foreach (KeyValuePair<string, ProtobufMessage> model in response.deserializedModelMessages)
 			{
 				updatedKeys[model.Key] = model.Value;
