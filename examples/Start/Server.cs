@@ -1,4 +1,4 @@
-// The login and connection-error scenes as the engine builds them, and a run of the server jobs
+// The login and connection-error scenes as the engine builds them, and a run of the server requests
 // against the game server stand-in: login, Facebook link with the friends who play, Facebook
 // unlink, and a maintenance answer that reaches the connection error screen, whose retry returns
 // to the login scene; and a login from the world map, whose answer the map's nodes show.
